@@ -6,7 +6,7 @@ using SelsaRen.Common.UI.Classes;
 using SelsaRen.Common.UI.Controls;
 using SelsaRen.Common.UI.Forms;
 using SelsaRen.Compare.Classes;
-using SelsaRen.Compare.Classes.FolderComparer;
+using static SelsaRen.Compare.Classes.FolderComparer;
 using SelsaRen.Compare.Controls;
 using SelsaRen.Compare.Forms;
 using SelsaRen.Compare.Properties;

@@ -43,7 +43,7 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
         /// </summary>
         public void UpdateUI(CoreProject project)
         {
-            if(project.LeftScriptComparisonType == ScriptComparisonType.File)
+            if(project.LeftScriptComparisonType == ScriptComparisonType.ScriptFile)
             {
                 scriptComparison_SingleSource1.ScriptPath = project.LeftDatasource;
             }
@@ -51,10 +51,10 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
             {
                 scriptComparison_SingleSource1.DatabaseConnection.Session.CopyFrom(project.LeftDatabaseDatasource);
                 scriptComparison_SingleSource1.ObjectName = project.LeftDatabaseDatasource.ObjectName;
-                scriptComparison_SingleSource1.ScriptType = (int)ScriptComparisonType.Database;
+                scriptComparison_SingleSource1.ScriptType = (int)ScriptComparisonType.DatabaseObject;
             }
 
-            if (project.RightScriptComparisonType == ScriptComparisonType.File)
+            if (project.RightScriptComparisonType == ScriptComparisonType.ScriptFile)
             {
                 scriptComparison_SingleSource2.ScriptPath = project.RightDatasource;
             }
@@ -62,7 +62,7 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
             {
                 scriptComparison_SingleSource2.DatabaseConnection.Session.CopyFrom(project.RightDatabaseDatasource);
                 scriptComparison_SingleSource2.ObjectName = project.RightDatabaseDatasource.ObjectName;
-                scriptComparison_SingleSource2.ScriptType = (int)ScriptComparisonType.Database;
+                scriptComparison_SingleSource2.ScriptType = (int)ScriptComparisonType.DatabaseObject;
             }
         }
 
@@ -71,8 +71,8 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
             // This case is handled first so that one message covers both sides when neither file
             // exists. If only one file is missing, the per-side checks below catch it. The message
             // is formatted with the left path only.
-            if (scriptComparison_SingleSource1.ScriptType == (int)ScriptComparisonType.File
-                && scriptComparison_SingleSource2.ScriptType == (int)ScriptComparisonType.File
+            if (scriptComparison_SingleSource1.ScriptType == (int)ScriptComparisonType.ScriptFile
+                && scriptComparison_SingleSource2.ScriptType == (int)ScriptComparisonType.ScriptFile
                 && !File.Exists(scriptComparison_SingleSource1.ScriptPath)
                 && !File.Exists(scriptComparison_SingleSource2.ScriptPath))
             {
@@ -80,7 +80,7 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
                 return false;
             }
 
-            if (scriptComparison_SingleSource1.ScriptType == (int)ScriptComparisonType.File)
+            if (scriptComparison_SingleSource1.ScriptType == (int)ScriptComparisonType.ScriptFile)
             {
                 if (!File.Exists(scriptComparison_SingleSource1.ScriptPath))
                 {
@@ -88,7 +88,7 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
                     return false;
                 }
 
-                project.LeftScriptComparisonType = ScriptComparisonType.File;
+                project.LeftScriptComparisonType = ScriptComparisonType.ScriptFile;
                 project.LeftDatasource = scriptComparison_SingleSource1.ScriptPath;
             }
             else
@@ -99,7 +99,7 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
                     return false;
                 }
 
-                project.LeftScriptComparisonType = ScriptComparisonType.Database;
+                project.LeftScriptComparisonType = ScriptComparisonType.DatabaseObject;
 
                 // An empty ObjectType or ObjectSchema on the control keeps the value already
                 // stored in the project datasource. A null value is not empty, so null is passed
@@ -114,7 +114,7 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
                     objectType, objectSchema);
             }
 
-            if (scriptComparison_SingleSource2.ScriptType == (int)ScriptComparisonType.File)
+            if (scriptComparison_SingleSource2.ScriptType == (int)ScriptComparisonType.ScriptFile)
             {
                 if (!File.Exists(scriptComparison_SingleSource2.ScriptPath))
                 {
@@ -122,7 +122,7 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
                     return false;
                 }
 
-                project.RightScriptComparisonType = ScriptComparisonType.File;
+                project.RightScriptComparisonType = ScriptComparisonType.ScriptFile;
                 project.RightDatasource = scriptComparison_SingleSource2.ScriptPath;
             }
             else
@@ -133,7 +133,7 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
                     return false;
                 }
 
-                project.RightScriptComparisonType = ScriptComparisonType.Database;
+                project.RightScriptComparisonType = ScriptComparisonType.DatabaseObject;
 
                 var objectType = scriptComparison_SingleSource2.ObjectType == String.Empty ? project.RightDatabaseDatasource.ObjectType : scriptComparison_SingleSource2.ObjectType;
                 var objectSchema = scriptComparison_SingleSource2.ObjectSchema == String.Empty ? project.RightDatabaseDatasource.ObjectSchema : scriptComparison_SingleSource2.ObjectSchema;
@@ -153,7 +153,7 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
                 // mode as the source when those values arrive.
                 scriptComparison_SingleSource2.ScriptType = scriptComparison_SingleSource1.ScriptType;
 
-                if (scriptComparison_SingleSource1.ScriptType == (int)ScriptComparisonType.File)
+                if (scriptComparison_SingleSource1.ScriptType == (int)ScriptComparisonType.ScriptFile)
                 {
                     scriptComparison_SingleSource2.ScriptPath = scriptComparison_SingleSource1.ScriptPath;
                 }
@@ -176,7 +176,7 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
             {
                 scriptComparison_SingleSource1.ScriptType = scriptComparison_SingleSource2.ScriptType;
 
-                if (scriptComparison_SingleSource2.ScriptType == (int)ScriptComparisonType.File)
+                if (scriptComparison_SingleSource2.ScriptType == (int)ScriptComparisonType.ScriptFile)
                 {
                     scriptComparison_SingleSource1.ScriptPath = scriptComparison_SingleSource2.ScriptPath;
                 }
@@ -197,8 +197,8 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
             else
             {
                 //swap
-                if (scriptComparison_SingleSource1.ScriptType == (int)ScriptComparisonType.File
-                    && scriptComparison_SingleSource2.ScriptType == (int)ScriptComparisonType.File)
+                if (scriptComparison_SingleSource1.ScriptType == (int)ScriptComparisonType.ScriptFile
+                    && scriptComparison_SingleSource2.ScriptType == (int)ScriptComparisonType.ScriptFile)
                 {
                     // Both sides are files, so only the two paths trade places; the file-type
                     // flags already match and stay as they are.
@@ -208,8 +208,8 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
                     return;
                 }
 
-                if (scriptComparison_SingleSource1.ScriptType == (int)ScriptComparisonType.Database
-                    && scriptComparison_SingleSource2.ScriptType == (int)ScriptComparisonType.Database)
+                if (scriptComparison_SingleSource1.ScriptType == (int)ScriptComparisonType.DatabaseObject
+                    && scriptComparison_SingleSource2.ScriptType == (int)ScriptComparisonType.DatabaseObject)
                 {
                     // A separate connection control holds the left session, because the left
                     // control is re-initialized from the right one before the right side is set.
@@ -244,7 +244,7 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
                 // other a database object. The left type is kept here so the right side can take
                 // it after the left side changes.
                 var scriptType = scriptComparison_SingleSource1.ScriptType;
-                if (scriptType == (int)ScriptComparisonType.File)
+                if (scriptType == (int)ScriptComparisonType.ScriptFile)
                 {
                     // Left is a file and right is a database object. The right object's name,
                     // schema and type are captured before the left control switches to database

@@ -241,9 +241,9 @@ namespace SelsaRen.Compare.Classes
             // Skip folders with no permissions
             try
             {
-                // If the source side's access control cannot be read, the folder gets no children
+                // If the source side's listing cannot be read, the folder gets no children
                 // and keeps the result it was created with.
-                Directory.GetAccessControl(parentFolder.SourcePath);
+                Directory.GetFileSystemEntries(parentFolder.SourcePath);
             }
             catch (Exception)
             {

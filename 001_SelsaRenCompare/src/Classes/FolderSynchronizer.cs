@@ -1,4 +1,4 @@
-using FolderComparer;
+using static SelsaRen.Compare.Classes.FolderComparer;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,7 +14,7 @@ namespace SelsaRen.Compare.Classes
     {
         /// <summary>
         /// Directories are handled only for deletion and for creating empty folders; files inside
-        /// are created by the file copy, which creates missing parent folders. Same or Different
+        /// are created by the file copy, which creates missing parent folders. Equal or Different
         /// files are copied only when overwrite is set, and one-sided files on the target side are
         /// deleted only in syncMode.
         /// </summary>
@@ -73,7 +73,7 @@ namespace SelsaRen.Compare.Classes
                 {
                     if (leftToRight)
                     {
-                        if ((item.ComparisonResult == ComparisonResult.Different) || (item.ComparisonResult == ComparisonResult.Same))
+                        if ((item.ComparisonResult == ComparisonResult.Different) || (item.ComparisonResult == ComparisonResult.Equal))
                         {
                             if (overwrite)
                             {
@@ -100,7 +100,7 @@ namespace SelsaRen.Compare.Classes
                     }
                     else //sync right to left
                     {
-                        if ((item.ComparisonResult == ComparisonResult.Different) || (item.ComparisonResult == ComparisonResult.Same))
+                        if ((item.ComparisonResult == ComparisonResult.Different) || (item.ComparisonResult == ComparisonResult.Equal))
                         {
                             if (overwrite)
                             {

@@ -8,7 +8,7 @@ namespace SelsaRen.Compare.Classes
         /// <summary>
         /// Check if a key combination matches the shortcut string
         /// </summary>
-        public static bool IsHotKeyMatch(Keys keyData, string shortcut)
+        public static bool IsHotKeyMatch(this Keys keyData, string shortcut)
         {
 
             if (string.IsNullOrWhiteSpace(shortcut))
@@ -26,7 +26,7 @@ namespace SelsaRen.Compare.Classes
         /// <summary>
         /// Check if a key combination is a valid hot key
         /// </summary>
-        public static bool IsValidHotKey(Keys keyData)
+        public static bool IsValidHotKey(this Keys keyData)
         {
             // A hot key needs Ctrl or Alt; Shift alone does not qualify.
             return keyData.HasFlag(Keys.Alt) || keyData.HasFlag(Keys.Control);

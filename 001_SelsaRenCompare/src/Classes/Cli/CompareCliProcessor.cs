@@ -256,20 +256,20 @@ namespace SelsaRen.Compare.Classes.Cli
                                 countSame++;
                             if (item.ComparisonResult == FolderComparer.ComparisonResult.InLeft)
                                 countLeft++;
-                            else if (item.ComparisonResult == FolderComparer.ComparisonResult.Different || item.ComparisonResult == FolderComparer.ComparisonResult.DestinationIsNewer)
+                            else if (item.ComparisonResult == FolderComparer.ComparisonResult.Different)
                                 countDifferent++;
                         }
 
                         if (diff.Any(f => f.ComparisonResult == FolderComparer.ComparisonResult.Different))
                         {
-                            FolderSynchronizer.Copy(diff, Comparer.LeftDatasource, Comparer.RightDatasource, true, true, false);
+                            FolderSynchronizer.Copy(diff, Comparer.LeftDatasource, Comparer.RightDatasource, false, true, true);
                             // Comparing again after copying refreshes FolderCompareResults so it
                             // reflects the synchronised folders.
                             m_compareViewModel.Compare();
                         }
                         else
                         {
-                            FolderSynchronizer.Copy(diff, Comparer.LeftDatasource, Comparer.RightDatasource, false, true, false);
+                            FolderSynchronizer.Copy(diff, Comparer.LeftDatasource, Comparer.RightDatasource, false, true, true);
                             m_compareViewModel.Compare();
                         }
                         WriteLine(CliStrings.FoldersSuccessfullySynced);
@@ -298,18 +298,18 @@ namespace SelsaRen.Compare.Classes.Cli
                                 countSame++;
                             if (item.ComparisonResult == FolderComparer.ComparisonResult.InRight)
                                 countLeft++;
-                            else if (item.ComparisonResult == FolderComparer.ComparisonResult.Different || item.ComparisonResult == FolderComparer.ComparisonResult.DestinationIsNewer)
+                            else if (item.ComparisonResult == FolderComparer.ComparisonResult.Different)
                                 countDifferent++;
                         }
 
                         if (diff.Any(f => f.ComparisonResult == FolderComparer.ComparisonResult.Different))
                         {
-                            FolderSynchronizer.Copy(diff, Comparer.LeftDatasource, Comparer.RightDatasource, true, true, false);
+                            FolderSynchronizer.Copy(diff, Comparer.LeftDatasource, Comparer.RightDatasource, true, true, true);
                             m_compareViewModel.Compare();
                         }
                         else
                         {
-                            FolderSynchronizer.Copy(diff, Comparer.LeftDatasource, Comparer.RightDatasource, true, true, false);
+                            FolderSynchronizer.Copy(diff, Comparer.LeftDatasource, Comparer.RightDatasource, true, true, true);
                             m_compareViewModel.Compare();
                         }
                         WriteLine(CliStrings.FoldersSuccessfullySynced);
@@ -394,13 +394,15 @@ namespace SelsaRen.Compare.Classes.Cli
         {
             if (m_compareViewModel.ComparisonType == Enums.ComparisonType.Script)
             {
-                //If /comparisonMode is applied check which one it is (character or line) and set it, otherwise it is set to default 'line'.
+                //If /comparisonMode is applied check which one it is (character, line or block) and set it, otherwise it is set to default 'line'.
                 if (m_cliSwitches.ComparisonMode.IsApplied)
                 {
                     if (m_cliSwitches.ComparisonMode.HasValueOf(CliSwitches.ComparisonModeEnum.Line))
                         Options.Instance.LineComparison = true;
                     else
                         Options.Instance.LineComparison = false;
+                    Options.Instance.CharacterMode = m_cliSwitches.ComparisonMode.HasValueOf(CliSwitches.ComparisonModeEnum.Character);
+                    Options.Instance.BlockMode = m_cliSwitches.ComparisonMode.HasValueOf(CliSwitches.ComparisonModeEnum.Block);
                 }
             }
             else
@@ -494,7 +496,7 @@ namespace SelsaRen.Compare.Classes.Cli
                 if (m_project.ComparisonType == Enums.ComparisonType.Script)
                 {
                     m_compareViewModel.ComparisonType = Enums.ComparisonType.Script;
-                    if (m_project.LeftScriptComparisonType == Enums.ScriptProviderType.Script)
+                    if (m_project.LeftScriptComparisonType == Enums.ScriptComparisonType.ScriptFile)
                         Comparer.LeftScript = Utils.Read(m_project.LeftDatasource);
                     else
                     {
@@ -503,7 +505,7 @@ namespace SelsaRen.Compare.Classes.Cli
                         CheckMvo(m_project.LeftDatabaseDatasource);
                         Comparer.LeftScript = Utils.ScriptDatabaseObject(m_project.LeftDatabaseDatasource);
                     }
-                    if (m_project.RightScriptComparisonType == Enums.ScriptProviderType.Script)
+                    if (m_project.RightScriptComparisonType == Enums.ScriptComparisonType.ScriptFile)
                         Comparer.RightScript = Utils.Read(m_project.RightDatasource);
                     else
                     {
@@ -514,8 +516,8 @@ namespace SelsaRen.Compare.Classes.Cli
                 else
                 {
                     m_compareViewModel.ComparisonType = Enums.ComparisonType.Folder;
-                    Comparer.LeftDatasource = Utils.Read(m_project.LeftDatasource);
-                    Comparer.RightDatasource = Utils.Read(m_project.RightDatasource);
+                    Comparer.LeftDatasource = m_project.LeftDatasource;
+                    Comparer.RightDatasource = m_project.RightDatasource;
                 }
             }
             else
@@ -710,6 +712,7 @@ namespace SelsaRen.Compare.Classes.Cli
         /// </summary>
         private void SetOutputOptions()
         {
+            Options.Instance.CreateSeparateCssFile = m_cliSwitches["separate_css"].IsApplied;
             if (m_cliSwitches.OutputElements.IsApplied)
             {
                 // None also switches on author, legal and date/time. Flags here are only set to
