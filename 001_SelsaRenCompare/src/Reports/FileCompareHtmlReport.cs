@@ -249,6 +249,7 @@ namespace SelsaRen.Compare.Reports
                     // across rows.
                     if (styleCurrent != -1)
                         div.AppendLine("</span>");
+                    styleCurrent = -1;
 
                     div.AppendLine("\t\t</td>");
                     div.AppendLine("\t\t</tr>");

@@ -204,10 +204,10 @@ namespace SelsaRen.Compare.Classes.Cli
                     if (m_cliSwitches.MergePath.IsApplied)
                         mergedFilePath = m_cliSwitches.MergePath.StringValue;
                     else
-                        mergedFilePath = Path.Combine(Utils.DefaultOutputFolder, Utils.CreateMergeScriptFilename());
+                        mergedFilePath = Path.Combine(Directory.CreateDirectory(Utils.DefaultOutputFolder).FullName, Utils.CreateMergeScriptFilename());
                     try
                     {
-                        WriteLine(CliStrings.CreatingMergeScript);
+                        WriteLine(string.Format(CliStrings.CreatingMergeScript, mergedFilePath));
                         // The merged text is read back from the editor control, so MergeScripts
                         // must run first. WriteAllText replaces any existing file at the path.
                         m_mergedSession.MergeScripts();
