@@ -92,7 +92,9 @@ namespace SelsaRen.Compare.Classes
         {
             if (ComparisonType == ComparisonType.Folder)
             {
-                FolderComparer folderComparer = new FolderComparer(Comparer.LeftDatasource, Comparer.RightDatasource);
+                // FolderComparer matches each entry's parent folder (a full path without a trailing
+                // separator, as FileInfo gives it) against the root, so the roots take that form too.
+                FolderComparer folderComparer = new FolderComparer(FullFolderPath(Comparer.LeftDatasource), FullFolderPath(Comparer.RightDatasource));
                 folderComparer.Compare();
                 FolderCompareResults = folderComparer;
             }
@@ -214,6 +216,22 @@ namespace SelsaRen.Compare.Classes
         #endregion
 
         #region Private methods
+
+        /// <summary>
+        /// The folder as a full path without a trailing separator ("left/" typed in /tmp gives
+        /// "/tmp/left"); a root folder keeps its separator, an empty path stays empty.
+        /// </summary>
+        private static string FullFolderPath(string folder)
+        {
+            if (string.IsNullOrEmpty(folder))
+            {
+                return folder;
+            }
+
+            string full = Path.GetFullPath(folder);
+            string trimmed = full.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+            return trimmed.Length == 0 || trimmed.EndsWith(Path.VolumeSeparatorChar.ToString()) ? full : trimmed;
+        }
 
         /// <summary>
         /// Counts the files (not folders) of the last folder comparison with the given result.

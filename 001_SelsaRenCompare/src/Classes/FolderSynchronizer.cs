@@ -185,14 +185,14 @@ namespace SelsaRen.Compare.Classes
                 {
                     Directory.CreateDirectory(DestinationPath);
                 }
-                // Replace changes every occurrence of SourcePath in the string, not only the
-                // leading prefix.
+                // Only the leading SourcePath is rebased, so a name that contains the folder's
+                // path (e.g. "left/leftover.txt") keeps its own text.
                 foreach (string dirPath in Directory.GetDirectories(SourcePath, "*", SearchOption.AllDirectories))
-                    Directory.CreateDirectory(dirPath.Replace(SourcePath, DestinationPath));
+                    Directory.CreateDirectory(Path.Combine(DestinationPath, dirPath.Substring(SourcePath.Length).TrimStart(Path.DirectorySeparatorChar)));
 
                 //Copy all the files 
                 foreach (string newPath in Directory.GetFiles(SourcePath, "*.*", SearchOption.AllDirectories))
-                    File.Copy(newPath, newPath.Replace(SourcePath, DestinationPath), true);
+                    File.Copy(newPath, Path.Combine(DestinationPath, newPath.Substring(SourcePath.Length).TrimStart(Path.DirectorySeparatorChar)), true);
 
             }
             catch (Exception ex)
