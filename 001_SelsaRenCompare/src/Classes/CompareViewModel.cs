@@ -86,15 +86,19 @@ namespace SelsaRen.Compare.Classes
 
         /// <summary>
         /// Compares the scripts (Comparer.LeftScript/RightScript) or, for a folder comparison, the
-        /// folders (Comparer.LeftDatasource/RightDatasource) into FolderCompareResults.
+        /// folders (Comparer.LeftDatasource/RightDatasource, made full paths first) into
+        /// FolderCompareResults.
         /// </summary>
         public void Compare()
         {
             if (ComparisonType == ComparisonType.Folder)
             {
                 // FolderComparer matches each entry's parent folder (a full path without a trailing
-                // separator, as FileInfo gives it) against the root, so the roots take that form too.
-                FolderComparer folderComparer = new FolderComparer(FullFolderPath(Comparer.LeftDatasource), FullFolderPath(Comparer.RightDatasource));
+                // separator, as FileInfo gives it) against the root, so the folders take that form
+                // here, where the tree's root value and the synchronisation read them too.
+                Comparer.LeftDatasource = FullFolderPath(Comparer.LeftDatasource);
+                Comparer.RightDatasource = FullFolderPath(Comparer.RightDatasource);
+                FolderComparer folderComparer = new FolderComparer(Comparer.LeftDatasource, Comparer.RightDatasource);
                 folderComparer.Compare();
                 FolderCompareResults = folderComparer;
             }

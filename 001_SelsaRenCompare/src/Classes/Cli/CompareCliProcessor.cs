@@ -262,14 +262,14 @@ namespace SelsaRen.Compare.Classes.Cli
 
                         if (diff.Any(f => f.ComparisonResult == FolderComparer.ComparisonResult.Different))
                         {
-                            FolderSynchronizer.Copy(diff, m_compareViewModel.FolderCompareResults.SourcePath, m_compareViewModel.FolderCompareResults.DestinationPath, false, true, true);
+                            FolderSynchronizer.Copy(diff, Comparer.LeftDatasource, Comparer.RightDatasource, false, true, true);
                             // Comparing again after copying refreshes FolderCompareResults so it
                             // reflects the synchronised folders.
                             m_compareViewModel.Compare();
                         }
                         else
                         {
-                            FolderSynchronizer.Copy(diff, m_compareViewModel.FolderCompareResults.SourcePath, m_compareViewModel.FolderCompareResults.DestinationPath, false, true, true);
+                            FolderSynchronizer.Copy(diff, Comparer.LeftDatasource, Comparer.RightDatasource, false, true, true);
                             m_compareViewModel.Compare();
                         }
                         WriteLine(CliStrings.FoldersSuccessfullySynced);
@@ -304,12 +304,12 @@ namespace SelsaRen.Compare.Classes.Cli
 
                         if (diff.Any(f => f.ComparisonResult == FolderComparer.ComparisonResult.Different))
                         {
-                            FolderSynchronizer.Copy(diff, m_compareViewModel.FolderCompareResults.SourcePath, m_compareViewModel.FolderCompareResults.DestinationPath, true, true, true);
+                            FolderSynchronizer.Copy(diff, Comparer.LeftDatasource, Comparer.RightDatasource, true, true, true);
                             m_compareViewModel.Compare();
                         }
                         else
                         {
-                            FolderSynchronizer.Copy(diff, m_compareViewModel.FolderCompareResults.SourcePath, m_compareViewModel.FolderCompareResults.DestinationPath, true, true, true);
+                            FolderSynchronizer.Copy(diff, Comparer.LeftDatasource, Comparer.RightDatasource, true, true, true);
                             m_compareViewModel.Compare();
                         }
                         WriteLine(CliStrings.FoldersSuccessfullySynced);
