@@ -86,12 +86,18 @@ namespace SelsaRen.Compare.Classes
 
         /// <summary>
         /// Compares the scripts (Comparer.LeftScript/RightScript) or, for a folder comparison, the
-        /// folders (Comparer.LeftDatasource/RightDatasource) into FolderCompareResults.
+        /// folders (Comparer.LeftDatasource/RightDatasource, made full paths first) into
+        /// FolderCompareResults.
         /// </summary>
         public void Compare()
         {
             if (ComparisonType == ComparisonType.Folder)
             {
+                // FolderComparer matches each entry's parent folder (a full path without a trailing
+                // separator, as FileInfo gives it) against the root, so the folders take that form
+                // here, where the tree's root value and the synchronisation read them too.
+                Comparer.LeftDatasource = FullFolderPath(Comparer.LeftDatasource);
+                Comparer.RightDatasource = FullFolderPath(Comparer.RightDatasource);
                 FolderComparer folderComparer = new FolderComparer(Comparer.LeftDatasource, Comparer.RightDatasource);
                 folderComparer.Compare();
                 FolderCompareResults = folderComparer;
@@ -214,6 +220,22 @@ namespace SelsaRen.Compare.Classes
         #endregion
 
         #region Private methods
+
+        /// <summary>
+        /// The folder as a full path without a trailing separator ("left/" typed in /tmp gives
+        /// "/tmp/left"); a root folder keeps its separator, an empty path stays empty.
+        /// </summary>
+        private static string FullFolderPath(string folder)
+        {
+            if (string.IsNullOrEmpty(folder))
+            {
+                return folder;
+            }
+
+            string full = Path.GetFullPath(folder);
+            string trimmed = full.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+            return trimmed.Length == 0 || trimmed.EndsWith(Path.VolumeSeparatorChar.ToString()) ? full : trimmed;
+        }
 
         /// <summary>
         /// Counts the files (not folders) of the last folder comparison with the given result.
