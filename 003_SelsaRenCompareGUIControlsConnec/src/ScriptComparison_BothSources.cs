@@ -70,13 +70,13 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
         {
             // This case is handled first so that one message covers both sides when neither file
             // exists. If only one file is missing, the per-side checks below catch it. The message
-            // is formatted with the left path only.
+            // names both paths.
             if (scriptComparison_SingleSource1.ScriptType == (int)ScriptComparisonType.ScriptFile
                 && scriptComparison_SingleSource2.ScriptType == (int)ScriptComparisonType.ScriptFile
                 && !File.Exists(scriptComparison_SingleSource1.ScriptPath)
                 && !File.Exists(scriptComparison_SingleSource2.ScriptPath))
             {
-                MetroMessage.Info(null, string.Format(Strings.LeftAndRightFilesDontExist, scriptComparison_SingleSource1.ScriptPath));
+                MetroMessage.Info(null, string.Format(Strings.LeftAndRightFilesDontExist, scriptComparison_SingleSource1.ScriptPath, scriptComparison_SingleSource2.ScriptPath));
                 return false;
             }
 

@@ -146,7 +146,7 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
             // 
             this.msSQLConnectionControl1.Dock = System.Windows.Forms.DockStyle.Top;
             this.msSQLConnectionControl1.Name = "msSQLConnectionControl1";
-            this.msSQLConnectionControl1.Size = new System.Drawing.Size(337, 140);
+            this.msSQLConnectionControl1.Size = new System.Drawing.Size(337, 108);
             this.msSQLConnectionControl1.TabIndex = 0;
             // 
             // tlpObject

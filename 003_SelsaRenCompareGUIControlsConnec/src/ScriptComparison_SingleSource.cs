@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Data.SqlClient;
+using SelsaRen.Common.MsSQL.Db;
 using SelsaRen.Common.MsSQL.UI.Controls;
 using SelsaRen.Common.Scripting;
 
@@ -37,11 +40,20 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
             set { lblSide.Text = value; }
         }
 
-        /// <summary>Name of the database object.</summary>
+        /// <summary>
+        /// Name of the database object. Setting it selects that object in the connection's database,
+        /// as a pick from its object list would: the type and schema become those of the one object
+        /// of that name there, or empty (the page then takes the project's) when the database cannot
+        /// be reached or holds no such object or several.
+        /// </summary>
         public string ObjectName
         {
             get { return txtObjectName.Text; }
-            set { txtObjectName.Text = value; }
+            set
+            {
+                txtObjectName.Text = value;
+                SelectObject(value);
+            }
         }
 
         /// <summary>Schema of the database object; empty when none is entered.</summary>
@@ -88,6 +100,36 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
                     ScriptPath = dialog.FileName;
                 }
             }
+        }
+
+        private void SelectObject(string name)
+        {
+            List<string[]> found = new List<string[]>();
+            if (!string.IsNullOrEmpty(name))
+            {
+                try
+                {
+                    MsSQLConnectionInfo session = DatabaseConnection.Session;
+                    new MsSQLConnection(session).Connect();
+                    Scripting scripting = new Scripting();
+                    scripting.Init(new SqlConnection(session.ConnectionString));
+                    foreach (object objectClass in cbObjectType.Items)
+                    {
+                        scripting.Reload((SqlObjClass)Enum.Parse(typeof(SqlObjClass), (string)objectClass));
+                    }
+
+                    // Keys are "Class.schema.name"; the schema ends at the first dot after the class.
+                    found = scripting.Objects.Keys.Select(key => key.Split(new[] { '.' }, 3))
+                        .Where(parts => string.Equals(parts[2], name, StringComparison.OrdinalIgnoreCase)).ToList();
+                }
+                catch (InvalidOperationException)
+                {
+                    // The database cannot be reached, so there is no object list to pick from.
+                }
+            }
+
+            cbObjectType.SelectedItem = found.Count == 1 ? found[0][0] : null;
+            txtObjectSchema.Text = found.Count == 1 ? found[0][1] : string.Empty;
         }
 
         private void UpdateMode()

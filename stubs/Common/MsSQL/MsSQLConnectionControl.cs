@@ -70,7 +70,9 @@ namespace SelsaRen.Common.MsSQL.UI.Controls
         private static void AddRow(TableLayoutPanel table, string caption, Control field)
         {
             table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
+            // Thin row margins keep the five rows within the height the hosting pages give the control.
+            table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left, Margin = new Padding(3, 1, 3, 1) });
+            field.Margin = new Padding(3, 1, 3, 1);
             table.Controls.Add(field);
         }
 

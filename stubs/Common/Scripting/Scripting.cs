@@ -91,6 +91,12 @@ namespace SelsaRen.Common.Scripting
             }
         }
 
+        /// <summary>The keys of the loaded objects.</summary>
+        public IEnumerable<string> Keys
+        {
+            get { return m_objects.Keys; }
+        }
+
         /// <summary>Number of loaded objects.</summary>
         public int Count
         {
