@@ -25,14 +25,18 @@ namespace SelsaRen.Compare.Tests.Ui
             Options.OptionsChanged += onChanged;
             try
             {
+                Options.Instance.IgnoreFileBiggerThan = 7;
                 using (OptionsForm form = new OptionsForm(true))
                 {
                     form.Show();
+                    Assert.Equal(7, Find<NumericUpDown>(form, "nudSize").Value);
                     Find<CheckBox>(form, "chkHiddenFiles").Checked = true;
                     Find<CheckBox>(form, "chkIgnoreBiggerThan").Checked = true;
                     Find<NumericUpDown>(form, "nudSize").Value = 250;
                     ComboBox unit = Find<ComboBox>(form, "cbSizeType");
                     unit.SelectedItem = unit.Items.Cast<object>().Single(o => o.ToString() == "GB");
+                    // The unit is written through at once, the other editors when validated (on OK).
+                    Assert.Equal(FileSizeType.GB, Options.Instance.IgnoreFileBiggerThanSizeType);
                     Find<TextBox>(form, "txtExtensions").Text = "*.tmp;*.log";
 
                     Find<Button>(form, "btnOk").PerformClick();

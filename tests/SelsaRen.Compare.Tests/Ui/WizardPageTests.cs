@@ -67,9 +67,9 @@ namespace SelsaRen.Compare.Tests.Ui
         {
             SetSide(m_left, left, "L");
             SetSide(m_right, right, "R");
-            GalleryItem item = ((GalleryControl)m_page.Controls.Find("gcActions", true).Single()).Gallery.Groups[0].Items.Single(i => (string)i.Value == action);
+            GalleryControlGallery gallery = ((GalleryControl)m_page.Controls.Find("gcActions", true).Single()).Gallery;
 
-            ((GalleryControl)m_page.Controls.Find("gcActions", true).Single()).Gallery.PerformItemClick(item);
+            gallery.PerformItemClick(gallery.Groups[0].Items.Single(item => (string)item.Value == action));
 
             Assert.True(m_page.ValidateDatasources(m_page.Project));
             Assert.Empty(m_messages);
