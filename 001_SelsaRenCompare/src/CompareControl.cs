@@ -230,6 +230,7 @@ namespace SelsaRen.Compare
             m_compareViewModel.Refresh();
 
             Options.Instance.MergePanelVisible = navigationBarControl1.MergeBtn.Checked = mergeState;
+            bottomBar1.UpdateDiffInfo(mergedSessionUI1.Additional, mergedSessionUI1.Modified, mergedSessionUI1.Missing, mergedSessionUI1.Equal);
 
             Finish();
         }
@@ -251,6 +252,7 @@ namespace SelsaRen.Compare
         public void SwapScripts()
         {
             m_compareViewModel.SwapScripts();
+            bottomBar1.UpdateDiffInfo(mergedSessionUI1.Additional, mergedSessionUI1.Modified, mergedSessionUI1.Missing, mergedSessionUI1.Equal);
             scriptDetailsBoth1.UpdateUI();
         }
 

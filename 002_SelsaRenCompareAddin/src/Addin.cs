@@ -409,7 +409,7 @@ namespace SelsaRen.Compare.Addin
         private string GetSettingsFolder()
         {
             // Logs go under LocalApplicationData\<company>\SelsaRenAddinsLogs.
-            string dir = string.Format("{0}\\{1}", CompanyName, "SelsaRenAddinsLogs");
+            string dir = Path.Combine(CompanyName, "SelsaRenAddinsLogs");
 
             return
                 Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), dir);

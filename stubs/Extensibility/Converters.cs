@@ -3,25 +3,24 @@ using SelsaRen.Common.Scripting;
 
 namespace SelsaRen.Common.Extensibility
 {
-    /// <summary>Kind of an Object Explorer node: DB_* are folders of a database, the others single items.</summary>
+    /// <summary>
+    /// Kind of an Object Explorer node: All is the server, DB_DATABASES its Databases folder, FOLDER a
+    /// database or any other folder, DB_TABLES/DB_VIEWS/DB_STORED_PROCEDURES those object folders;
+    /// the others are single objects.
+    /// </summary>
     public enum ServerObjectType
     {
         All,
-        SERVER,
         FOLDER,
         DB_DATABASES,
-        DATABASE,
         DB_TABLES,
         TABLE,
         DB_VIEWS,
         VIEW,
         DB_STORED_PROCEDURES,
         STORED_PROCEDURE,
-        DB_FUNCTIONS,
         FUNCTION,
-        DB_TRIGGERS,
         TRIGGER,
-        DB_USERS,
         USER
     }
 
@@ -36,9 +35,9 @@ namespace SelsaRen.Common.Extensibility
             (SqlObjClass.Table, "Tables", ServerObjectType.DB_TABLES, ServerObjectType.TABLE),
             (SqlObjClass.View, "Views", ServerObjectType.DB_VIEWS, ServerObjectType.VIEW),
             (SqlObjClass.Procedure, "Stored Procedures", ServerObjectType.DB_STORED_PROCEDURES, ServerObjectType.STORED_PROCEDURE),
-            (SqlObjClass.Function, "Functions", ServerObjectType.DB_FUNCTIONS, ServerObjectType.FUNCTION),
-            (SqlObjClass.Trigger, "Triggers", ServerObjectType.DB_TRIGGERS, ServerObjectType.TRIGGER),
-            (SqlObjClass.User, "Users", ServerObjectType.DB_USERS, ServerObjectType.USER),
+            (SqlObjClass.Function, "Functions", ServerObjectType.FOLDER, ServerObjectType.FUNCTION),
+            (SqlObjClass.Trigger, "Triggers", ServerObjectType.FOLDER, ServerObjectType.TRIGGER),
+            (SqlObjClass.User, "Users", ServerObjectType.FOLDER, ServerObjectType.USER),
         };
 
         #endregion

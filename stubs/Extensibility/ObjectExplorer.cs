@@ -18,7 +18,7 @@ namespace SelsaRen.Common.Extensibility
             HideSelection = false;
             ServerSession = new EFCurrentSession(new MsSQLConnectionInfo { ServerName = serverFolder });
 
-            TreeNode root = AddNode(Nodes, serverFolder, new SQLNode(ServerSession, ServerObjectType.SERVER, "", serverFolder));
+            TreeNode root = AddNode(Nodes, serverFolder, new SQLNode(ServerSession, ServerObjectType.All, "", serverFolder));
             TreeNode databases = AddNode(root.Nodes, "Databases", new SQLNode(ServerSession, ServerObjectType.DB_DATABASES, "", "Databases"));
             if (Directory.Exists(serverFolder))
             {
@@ -66,7 +66,7 @@ namespace SelsaRen.Common.Extensibility
         {
             EFCurrentSession session = new EFCurrentSession(
                 new MsSQLConnectionInfo { ServerName = serverFolder, DatabaseName = database });
-            TreeNode dbNode = AddNode(databases.Nodes, database, new SQLNode(session, ServerObjectType.DATABASE, "", database));
+            TreeNode dbNode = AddNode(databases.Nodes, database, new SQLNode(session, ServerObjectType.FOLDER, "", database));
 
             // File names without ".sql", split into class, schema and name (the name may hold dots).
             string[][] objects = Directory.GetFiles(Path.Combine(serverFolder, database), "*.sql")

@@ -20,6 +20,8 @@ namespace SelsaRen.Compare.Tests
         {
             // Mono builds ApplicationData from XDG_CONFIG_HOME, so the settings land in the temp root.
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(s_root, "config"));
+            // ... and LocalApplicationData (the add-in's log folder) from XDG_DATA_HOME.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(s_root, "data"));
             Directory.CreateDirectory(s_root);
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 using SelsaRen.Common.Logging;
@@ -60,6 +61,11 @@ namespace SelsaRen.Compare.Controls
                 {
                     btnMerge.Checked = Options.Instance.MergePanelVisible;
                     btnWordWrap.Checked = Options.Instance.WordWrap;
+
+                    // The merge panel is also toggled from the add-in's menu: keep the toggle in step.
+                    Options options = Options.Instance;
+                    options.PropertyChanged += Options_PropertyChanged;
+                    Disposed += (s, e) => options.PropertyChanged -= Options_PropertyChanged;
                 }
             }
         }
@@ -79,6 +85,14 @@ namespace SelsaRen.Compare.Controls
         #endregion
 
         #region Private methods
+
+        private void Options_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == nameof(Options.MergePanelVisible))
+            {
+                btnMerge.Checked = ((Options)sender).MergePanelVisible;
+            }
+        }
 
         /// <summary>
         /// Exports the comparison to HTML and offers to open the report.
