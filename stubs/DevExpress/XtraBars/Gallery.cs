@@ -51,7 +51,7 @@ namespace DevExpress.XtraBars.Ribbon
         /// <summary>Creates the control.</summary>
         public GalleryControl()
         {
-            Gallery = new GalleryControlGallery(this);
+            Gallery = new GalleryControlGallery();
         }
 
         #endregion
@@ -143,9 +143,9 @@ namespace DevExpress.XtraBars.Ribbon
     {
         #region Constructor
 
-        internal GalleryControlGallery(GalleryControl owner)
+        internal GalleryControlGallery()
         {
-            Groups = new GalleryItemGroupCollection(owner);
+            Groups = new GalleryCollection<GalleryItemGroup>();
         }
 
         #endregion
@@ -160,7 +160,7 @@ namespace DevExpress.XtraBars.Ribbon
         #region Properties
 
         /// <summary>The item groups.</summary>
-        public GalleryItemGroupCollection Groups { get; }
+        public GalleryCollection<GalleryItemGroup> Groups { get; }
 
         /// <summary>How the gallery sizes itself.</summary>
         public GallerySizeMode AutoSize { get; set; }
@@ -237,17 +237,14 @@ namespace DevExpress.XtraBars.Ribbon
         /// <summary>Creates an empty group.</summary>
         public GalleryItemGroup()
         {
-            Items = new GalleryItemCollection(this);
+            Items = new GalleryCollection<GalleryItem>();
         }
 
         /// <summary>The group's caption.</summary>
         public string Caption { get; set; }
 
         /// <summary>The group's items.</summary>
-        public GalleryItemCollection Items { get; }
-
-        /// <summary>The gallery control showing the group, if any.</summary>
-        internal GalleryControl Owner { get; set; }
+        public GalleryCollection<GalleryItem> Items { get; }
     }
 
     /// <summary>A gallery item, shown as a button with its caption and image.</summary>
@@ -312,58 +309,16 @@ namespace DevExpress.XtraBars.Ribbon
         #endregion
     }
 
-    /// <summary>The groups of a gallery; adding one shows its items.</summary>
-    public class GalleryItemGroupCollection : Collection<GalleryItemGroup>
+    /// <summary>The groups of a gallery, or the items of a group; they are shown when the gallery's initialization ends.</summary>
+    public class GalleryCollection<T> : Collection<T>
     {
-        private readonly GalleryControl m_owner;
-
-        internal GalleryItemGroupCollection(GalleryControl owner)
+        /// <summary>Adds several entries.</summary>
+        public void AddRange(T[] entries)
         {
-            m_owner = owner;
-        }
-
-        /// <summary>Adds groups.</summary>
-        public void AddRange(GalleryItemGroup[] groups)
-        {
-            foreach (GalleryItemGroup group in groups)
+            foreach (T entry in entries)
             {
-                Add(group);
+                Add(entry);
             }
-        }
-
-        /// <inheritdoc/>
-        protected override void InsertItem(int index, GalleryItemGroup item)
-        {
-            base.InsertItem(index, item);
-            item.Owner = m_owner;
-            m_owner.RefreshItems();
-        }
-    }
-
-    /// <summary>The items of a gallery group; adding one to a shown group shows it.</summary>
-    public class GalleryItemCollection : Collection<GalleryItem>
-    {
-        private readonly GalleryItemGroup m_group;
-
-        internal GalleryItemCollection(GalleryItemGroup group)
-        {
-            m_group = group;
-        }
-
-        /// <summary>Adds items.</summary>
-        public void AddRange(GalleryItem[] items)
-        {
-            foreach (GalleryItem item in items)
-            {
-                Add(item);
-            }
-        }
-
-        /// <inheritdoc/>
-        protected override void InsertItem(int index, GalleryItem item)
-        {
-            base.InsertItem(index, item);
-            m_group.Owner?.RefreshItems();
         }
     }
 }
