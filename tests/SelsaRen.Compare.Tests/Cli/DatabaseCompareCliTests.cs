@@ -107,25 +107,36 @@ namespace SelsaRen.Compare.Tests.Cli
         {
             string left = TestEnvironment.WriteFile(Path.Combine(m_folder, "l", "a.sql"), ScriptCompareCliTests.LeftText);
             string right = TestEnvironment.WriteFile(Path.Combine(m_folder, "r", "a.sql"), ScriptCompareCliTests.RightText);
-            string body;
+            string report = Path.Combine(m_folder, kind + ".html");
+            string body, started;
             if (kind == "scripts")
             {
                 body = Sides("Script", "ScriptFile", left, right);
+                started = string.Format(CliStrings.ComparisonStarted, left, right, "ScriptFile", "ScriptFile");
             }
             else if (kind == "folders")
             {
                 body = Sides("Folder", "ScriptFile", Path.GetDirectoryName(left), Path.GetDirectoryName(right));
+                started = string.Format(CliStrings.ComparisonStarted, Path.GetDirectoryName(left), Path.GetDirectoryName(right), "Folder", "Folder");
             }
             else
             {
                 body = Sides("Script", "DatabaseObject", "", "") + DatabaseSide("Left", "Shop") + DatabaseSide("Right", "Shop2");
+                started = string.Format(CliStrings.ComparisonStarted, "[dbo].[Orders]", "[dbo].[Orders]", "DatabaseObject", "DatabaseObject");
             }
             string project = TestEnvironment.WriteFile(Path.Combine(m_folder, kind + ".axcp"), "<CoreProject>" + body + "</CoreProject>");
 
-            var (code, output) = TestEnvironment.RunCli("/pr:" + project);
+            var (code, output) = TestEnvironment.RunCli("/pr:" + project, "/ot:html", "/on:" + report);
 
             Assert.Equal(0, code);
+            Assert.Contains(started, output);
             Assert.Contains(CliStrings.DatasourcesAreNotEqual, output);
+            if (kind != "folders")
+            {
+                string html = File.ReadAllText(report);
+                Assert.Contains("Left file:</td>\t\t\t\t<td class=\"header\">" + (kind == "scripts" ? left : "[dbo].[Orders]") + "</td>", html);
+                Assert.Contains("Right file:</td>\t\t\t\t<td class=\"header\">" + (kind == "scripts" ? right : "[dbo].[Orders]") + "</td>", html);
+            }
         }
 
         #endregion
@@ -141,11 +152,12 @@ namespace SelsaRen.Compare.Tests.Cli
         [InlineData("Orders", 7)]
         public void ObjectNameSplitsIntoSchemaAndName(string name, int expected)
         {
-            var (code, _) = TestEnvironment.RunCli(With(Orders("Shop", "Shop", name), "/rece"));
+            var (code, output) = TestEnvironment.RunCli(With(Orders("Shop", "Shop", name), "/rece"));
 
             // A mismatched delimiter stays part of the schema, so no object is found and the
             // empty script differs.
             Assert.Equal(expected, code);
+            Assert.Equal(expected == 7, output.Contains(string.Format(CliStrings.InvalidObjectName, "/o2")));
         }
 
         [Theory]

@@ -100,6 +100,9 @@ namespace SelsaRen.Compare.Tests.Cli
                 "/oe:author,legal,datetime", "/auth:Me", "/leg:Some legal text", "/sc");
 
             Assert.Equal(0, code);
+            Assert.DoesNotContain("{", output);
+            Assert.Contains(string.Format(CliStrings.ComparisonStarted, Left, Right, "ScriptFile", "ScriptFile"), output);
+            Assert.Contains(string.Format(CliStrings.CretingHtmlReport, report), output);
             Assert.Contains(string.Format(CliStrings.HtmlSuccessfullySavedTo, report), output);
             string html = File.ReadAllText(report);
             Assert.Contains(">" + Left + "</td>", html);

@@ -148,6 +148,7 @@ namespace SelsaRen.Compare.Tests.Folder
             var (code, output) = RunIn(root, "/lf:left", "/rf:right", sync, "/bf", "/bp:backup");
 
             Assert.Equal(0, code);
+            Assert.Contains(string.Format(CliStrings.SyncingFolders, Path.Combine(root, from), Path.Combine(root, to), "hidden files False").TrimEnd('.'), output);
             Assert.Contains(CliStrings.FoldersSuccessfullySynced, output);
             Assert.Equal(source, Tree(Path.Combine(root, to)));
             Assert.Equal(source, Tree(Path.Combine(root, from)));

@@ -114,7 +114,7 @@ namespace SelsaRen.Compare.Classes.Cli
             // branches on that type.
             SetConnection();
             SetComparisonOptions();
-            WriteLine(CliStrings.ComparisonStarted);
+            WriteLine(string.Format(CliStrings.ComparisonStarted, Comparer.LeftDatasource, Comparer.RightDatasource, SourceKind(true), SourceKind(false)));
             // Wall-clock time around Compare only, e.g. a 1.5 second difference is printed as 1.5.
             DateTime startTime = DateTime.Now;
             m_compareViewModel.Compare();
@@ -246,7 +246,7 @@ namespace SelsaRen.Compare.Classes.Cli
                 {
                     try
                     {
-                        WriteLine(CliStrings.SyncingFolders);
+                        WriteLine(string.Format(CliStrings.SyncingFolders, Comparer.RightDatasource, Comparer.LeftDatasource, FolderOptionsText()));
                         var diff = m_compareViewModel.FolderCompareResults.CmpResult;
                         int countSame = 0, countDifferent = 0, countLeft = 0;
 
@@ -285,7 +285,7 @@ namespace SelsaRen.Compare.Classes.Cli
                 {
                     try
                     {
-                        WriteLine(CliStrings.SyncingFolders);
+                        WriteLine(string.Format(CliStrings.SyncingFolders, Comparer.LeftDatasource, Comparer.RightDatasource, FolderOptionsText()));
                         var diff = m_compareViewModel.FolderCompareResults.CmpResult;
                         int countSame = 0, countDifferent = 0, countLeft = 0;
 
@@ -327,7 +327,6 @@ namespace SelsaRen.Compare.Classes.Cli
         /// </summary>
         private void ExportToHtml()
         {
-            WriteLine(CliStrings.CretingHtmlReport);
             // Must run before the report is built, so the author, legal and date/time flags are
             // already in Options.
             SetOutputOptions();
@@ -341,6 +340,7 @@ namespace SelsaRen.Compare.Classes.Cli
             {
                 filename = HtmlHelper.SuggestedFileName;
             }
+            WriteLine(string.Format(CliStrings.CretingHtmlReport, filename));
             try
             {
                 // Opening the writer replaces any existing file. Failures to open it fall to the
@@ -377,6 +377,31 @@ namespace SelsaRen.Compare.Classes.Cli
             {
                 Logger.Exception(ex);
             }
+        }
+
+        /// <summary>
+        ///     Names the kind of one side for the started line: Folder, or the ScriptComparisonType
+        ///     of a script side (from the project, or DatabaseObject when its database switch is applied).
+        /// </summary>
+        private string SourceKind(bool left)
+        {
+            if (m_compareViewModel.ComparisonType == Enums.ComparisonType.Folder)
+                return Enums.ComparisonType.Folder.ToString();
+            if (m_cliSwitches.Project.IsApplied)
+                return (left ? m_project.LeftScriptComparisonType : m_project.RightScriptComparisonType).ToString();
+            return ((left ? m_cliSwitches.Database1 : m_cliSwitches.Database2).IsApplied ? Enums.ScriptComparisonType.DatabaseObject : Enums.ScriptComparisonType.ScriptFile).ToString();
+        }
+
+        /// <summary>
+        ///     The folder options the comparison used, in one line for the syncing message.
+        /// </summary>
+        private static string FolderOptionsText()
+        {
+            Options options = Options.Instance;
+            return string.Format("hidden files {0}, different files only {1}, ignore bigger than {2}, ignore {3}",
+                options.CompareHiddenFiles, options.ShowDifferentFilesOnly,
+                options.IgnoreFileBiggerThanChecked ? options.IgnoreFileBiggerThan + " " + options.IgnoreFileBiggerThanSizeType : "off",
+                options.IgnoreFileWithExtensionChecked ? options.IgnoreFileWithExtension : "off");
         }
 
         /// <summary>
@@ -512,6 +537,8 @@ namespace SelsaRen.Compare.Classes.Cli
                         CheckMvo(m_project.RightDatabaseDatasource);
                         Comparer.RightScript = Utils.ScriptDatabaseObject(m_project.RightDatabaseDatasource);
                     }
+                    Comparer.LeftDatasource = m_project.LeftScriptComparisonType == Enums.ScriptComparisonType.ScriptFile ? m_project.LeftDatasource : new ScriptFormatProvider().BuildQualifiedName(m_project.LeftDatabaseDatasource.ObjectSchema, m_project.LeftDatabaseDatasource.ObjectName);
+                    Comparer.RightDatasource = m_project.RightScriptComparisonType == Enums.ScriptComparisonType.ScriptFile ? m_project.RightDatasource : new ScriptFormatProvider().BuildQualifiedName(m_project.RightDatabaseDatasource.ObjectSchema, m_project.RightDatabaseDatasource.ObjectName);
                 }
                 else
                 {
@@ -572,7 +599,7 @@ namespace SelsaRen.Compare.Classes.Cli
                     //Check if object name has separator string where schema and table names are separated
                     if (!m_cliSwitches.ObjectName1.StringValue.Contains("."))
                     {
-                        throw new CliException(7, CliStrings.InvalidObjectName);
+                        throw new CliException(7, string.Format(CliStrings.InvalidObjectName, "/" + m_cliSwitches.ObjectName1.AppliedName));
                     }
                     string[] objectName = m_cliSwitches.ObjectName1.StringValue.Split('.');
                     dt.ObjectSchema = CheckAndModifyObjectName(objectName[0]);
@@ -609,7 +636,7 @@ namespace SelsaRen.Compare.Classes.Cli
                     //Check if object name has separator string where schema and table names are separated
                     if (!m_cliSwitches.ObjectName2.StringValue.Contains("."))
                     {
-                        throw new CliException(7, CliStrings.InvalidObjectName);
+                        throw new CliException(7, string.Format(CliStrings.InvalidObjectName, "/" + m_cliSwitches.ObjectName2.AppliedName));
                     }
                     string[] objectName = m_cliSwitches.ObjectName2.StringValue.Split('.');
                     dt.ObjectSchema = CheckAndModifyObjectName(objectName[0]);
