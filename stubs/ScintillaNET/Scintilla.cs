@@ -209,7 +209,7 @@ namespace ScintillaNET
         /// <summary>The text of a line without its line break.</summary>
         internal string GetLineText(int line)
         {
-            return m_text.Substring(Lines[line].Position, Lines[line].EndPosition - Lines[line].Position);
+            return m_text.Substring(Lines[line].Position, Lines[line].EndPosition - Lines[line].Position).TrimEnd('\r', '\n');
         }
 
         /// <summary>The line that holds a position.</summary>
@@ -343,7 +343,7 @@ namespace ScintillaNET
                         highlights.AddRange(LineHighlights(line));
                     }
                     int position = Lines[line].Position;
-                    if (m_findStart >= position && m_findStart <= Lines[line].EndPosition)
+                    if (m_findStart >= position && m_findStart < Lines[line].EndPosition)
                     {
                         highlights.Add(new Highlight(m_findStart - position, m_findLength, Color.Orange));
                     }
@@ -539,18 +539,12 @@ namespace ScintillaNET
             /// <summary>Position of the line's first character.</summary>
             public int Position { get { return m_owner.m_lineStarts[m_index]; } }
 
-            /// <summary>Position just past the line's last character: its line break, or the text end.</summary>
+            /// <summary>Position just past the line's end-of-line characters: the next line's start, or the text end.</summary>
             public int EndPosition
             {
                 get
                 {
-                    if (m_index + 1 >= m_owner.m_lineStarts.Count)
-                    {
-                        return m_owner.m_text.Length;
-                    }
-                    int next = m_owner.m_lineStarts[m_index + 1];
-                    bool crlf = next >= 2 && m_owner.m_text[next - 1] == '\n' && m_owner.m_text[next - 2] == '\r';
-                    return next - (crlf ? 2 : 1);
+                    return m_index + 1 >= m_owner.m_lineStarts.Count ? m_owner.m_text.Length : m_owner.m_lineStarts[m_index + 1];
                 }
             }
         }

@@ -241,9 +241,10 @@ namespace SelsaRen.Compare.Classes
             // Skip folders with no permissions
             try
             {
-                // If the source side's listing cannot be read, the folder gets no children
-                // and keeps the result it was created with.
+                // If either side's listing cannot be read, the folder gets no children and
+                // keeps the result it was created with.
                 Directory.GetFileSystemEntries(parentFolder.SourcePath);
+                Directory.GetFileSystemEntries(parentFolder.DestinationPath);
             }
             catch (Exception)
             {
@@ -257,20 +258,23 @@ namespace SelsaRen.Compare.Classes
             int sIndex = 0;
             int dIndex = 0;
             // This is a merge of two sorted name lists, advancing whichever side has the smaller
-            // name. A file that fails the options is skipped, so it appears on neither side.
+            // name. A file that fails the options is skipped together with its same-named file
+            // on the other side, so it appears on neither side.
             while (sIndex < sFiles.Count() && dIndex < dFiles.Count())
             {
-                if (!FitsAllIndividualOptions(sFiles[sIndex]))
+                int result_1 = String.Compare(Path.GetFileName(sFiles[sIndex]), Path.GetFileName(dFiles[dIndex]), true);
+                if (result_1 <= 0 && !FitsAllIndividualOptions(sFiles[sIndex]))
                 {
                     sIndex++;
+                    if (result_1 == 0) dIndex++;
                     continue;
                 }
-                if (!FitsAllIndividualOptions(dFiles[dIndex]))
+                if (result_1 >= 0 && !FitsAllIndividualOptions(dFiles[dIndex]))
                 {
                     dIndex++;
+                    if (result_1 == 0) sIndex++;
                     continue;
                 }
-                int result_1 = String.Compare(Path.GetFileName(sFiles[sIndex]), Path.GetFileName(dFiles[dIndex]), true);
                 if (result_1 == 0)
                 {
                     var comparisonResult = CompareFileHashes(sFiles[sIndex], dFiles[dIndex]) ? ComparisonResult.Equal : ComparisonResult.Different;
@@ -371,6 +375,7 @@ namespace SelsaRen.Compare.Classes
                     result.Add(tempRes);
                     parentFolder.Items.Add(tempRes);
                     Compare(tempRes, result);
+                    parentFolder.ComparisonResult = ComparisonResult.Different;
                     dIndex++;
                 }
                 else if (result_1 < 0)
@@ -379,6 +384,7 @@ namespace SelsaRen.Compare.Classes
                     parentFolder.Items.Add(tempRes);
                     result.Add(tempRes);
                     Compare(tempRes, result);
+                    parentFolder.ComparisonResult = ComparisonResult.Different;
                     sIndex++;
                 }
             }
@@ -450,9 +456,9 @@ namespace SelsaRen.Compare.Classes
         private bool FitsMask(string sFileName, string sFileMask)
         {
             // The dot is escaped first so that the dots added for * and ? are not escaped. For
-            // example, "*.txt" becomes ".*[.]txt". The pattern is not anchored, so it also matches
-            // "a.txt.bak".
-            Regex mask = new Regex(sFileMask.Replace(".", "[.]").Replace("*", ".*").Replace("?", "."));
+            // example, "*.txt" becomes "^.*[.]txt$". The pattern is anchored and ignores case, so
+            // it matches "A.TXT" but not "a.txt.bak" or "a.txtx".
+            Regex mask = new Regex("^" + sFileMask.Replace(".", "[.]").Replace("*", ".*").Replace("?", ".") + "$", RegexOptions.IgnoreCase);
             return mask.IsMatch(sFileName);
         }
 

@@ -457,7 +457,7 @@ namespace SelsaRen.Compare.Controls
                     }
                     else
                     {
-                        viewInfo.ContextImage = e.Node.Expanded == true ? Icons.FolderClosed.Small() : Icons.FolderOpenFilled.Small();
+                        viewInfo.ContextImage = e.Node.Expanded == true ? Icons.FolderOpenFilled.Small() : Icons.FolderClosed.Small();
                     }
                 }
                 else

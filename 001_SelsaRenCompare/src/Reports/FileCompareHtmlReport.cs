@@ -161,9 +161,9 @@ namespace SelsaRen.Compare.Reports
                     int start = baseScintilla.Lines[i].Position;
                     int end = baseScintilla.Lines[i].EndPosition;
                     
-                    // The range end is inclusive of EndPosition, so one character past the line is
-                    // read, and it is a newline or zero.
-                    for (int cIndex = 0; cIndex < (end - start) + 1; cIndex++)
+                    // EndPosition lies just past the line's end-of-line characters, so the range
+                    // ends before the next line's first character.
+                    for (int cIndex = 0; cIndex < (end - start); cIndex++)
                     {
                         numChars = start + cIndex;
                         chPrev = ch;

@@ -140,9 +140,10 @@ namespace SelsaRen.Compare.Reports
             get
             {
                 // The striped background marks a placeholder line that has no text on this side.
+                // The 18px height matches .line, so both sides stay aligned.
                 return ".null_line {\r\n" +
                     "    width: 100%;\r\n" +
-                    "    height: 20px;\r\n" +
+                    "    height: 18px;\r\n" +
                     "    background: repeating-linear-gradient(-45deg, #ccc, #ccc 1px, white 1px, white 5px);\r\n" +
                     "    clear: left;\r\n" +
                     "}";

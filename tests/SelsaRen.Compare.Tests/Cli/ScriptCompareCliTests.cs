@@ -163,8 +163,12 @@ namespace SelsaRen.Compare.Tests.Cli
             {
                 Assert.Contains(count, html);
             }
-            // Every row opens the spans it closes (files with LF line ends too).
+            // Every row opens the spans it closes (files with LF line ends too) and holds its own line only.
             Assert.Equal(Regex.Matches(html, "<span").Count, Regex.Matches(html, "</span>").Count);
+            Assert.Contains("<span class=\"s0\">CREATE TABLE dbo.Orders (</span>", html);
+            Assert.Contains("<span class=\"s0\"> &nbsp;&nbsp;&nbsp;Total money</span>", html);
+            // Placeholder rows are as tall as the others, so both sides stay aligned.
+            Assert.Equal(new[] { "18", "18", "18" }, Regex.Matches(html, @"\.(line|diffline|null_line) \{[^}]*height: (\d+)px").Cast<Match>().Select(m => m.Groups[2].Value).ToArray());
         }
 
         [Theory]

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using SelsaRen.Compare.Classes;
+using SelsaRen.Compare.Classes.Cli;
+using SelsaRen.Compare.Classes.Enums;
 using SelsaRen.Compare.Properties;
 using Xunit;
 using static SelsaRen.Compare.Classes.FolderComparer;
@@ -118,6 +120,8 @@ namespace SelsaRen.Compare.Tests.Folder
         [InlineData(0, "/ibt:10", "/fst:KB")]
         [InlineData(0, "/ige:*.tmp;*.bak")]
         [InlineData(0, "/ibt:10", "/fst:KB", "/ige:*.tmp;*.bak", "/chf")]
+        [InlineData(101, "/ibt:10", "/fst:KB", "/ige:*.TMP;*.BAK")]
+        [InlineData(0, "/ibt:10", "/fst:KB", "/ige:*.tm;*.bak")]
         public void FolderOptionsDecideWhichFilesCount(int expected, params string[] options)
         {
             // Equal but for a 20 KB file, a .tmp and a .bak file, and a dot file (hidden under Mono).
@@ -134,6 +138,23 @@ namespace SelsaRen.Compare.Tests.Folder
 
             Assert.Equal(expected, code);
             Assert.Contains(string.Format(expected == 101 ? CliStrings.DatasourcesAreEqual : CliStrings.DatasourcesAreNotEqual, "folders"), output);
+        }
+
+        [Fact]
+        public void DefaultFileSizeTypeTakesTheSavedUnit()
+        {
+            string root = TestEnvironment.NewFolder();
+            string left = Path.Combine(root, "left"), right = Path.Combine(root, "right");
+            TestEnvironment.WriteFile(Path.Combine(left, "big.bin"), new string('x', 20000));
+            Directory.CreateDirectory(right);
+            TestEnvironment.Reset();
+            Options.Instance.IgnoreFileBiggerThanSizeType = FileSizeType.KB;
+            Options.Instance.Save();
+            Options.ReloadInstance();
+            Options.IsCli = true;
+
+            // 10 KB, the saved unit: the 20 KB file is ignored and the folders are equal.
+            Assert.Equal(101, new CompareCliProcessor().Run(new[] { "/lf:" + left, "/rf:" + right, "/ibt:10", "/fst:dft", "/rece" }));
         }
 
         [Theory]
@@ -186,6 +207,24 @@ namespace SelsaRen.Compare.Tests.Folder
                 ComparisonResult.InLeft, ComparisonResult.InLeft, ComparisonResult.InLeft, ComparisonResult.InRight,
                 ComparisonResult.Different, ComparisonResult.InLeft, ComparisonResult.InRight, ComparisonResult.Equal, ComparisonResult.Equal },
                 comparer.CmpResult.Select(r => r.ComparisonResult).ToArray());
+        }
+
+        [Theory]
+        [InlineData("left")]
+        [InlineData("right")]
+        public void AFolderWithAOneSidedSubfolderIsDifferent(string side)
+        {
+            // "a" sorts before "b", which both sides hold.
+            string root = TestEnvironment.NewFolder();
+            Directory.CreateDirectory(Path.Combine(root, side, "x", "a"));
+            TestEnvironment.WriteFile(Path.Combine(root, "left", "x", "b", "f.txt"), "f");
+            TestEnvironment.WriteFile(Path.Combine(root, "right", "x", "b", "f.txt"), "f");
+            TestEnvironment.Reset();
+
+            FolderComparer comparer = new FolderComparer(Path.Combine(root, "left"), Path.Combine(root, "right"));
+            comparer.Compare();
+
+            Assert.Equal(ComparisonResult.Different, comparer.CmpResult.Single(r => r.SourceName == "x").ComparisonResult);
         }
     }
 }

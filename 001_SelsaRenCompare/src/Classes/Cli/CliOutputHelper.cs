@@ -123,8 +123,8 @@ namespace SelsaRen.Compare.Classes.Cli
             foreach (string word in words)
             {
                 // Start a new line when the next word plus its separating space would exceed the
-                // width.
-                if ((line.Length > lineWidth) || ((line.Length + word.Length + 1) > lineWidth))
+                // width; an empty line is never emitted.
+                if (line.Length > 0 && ((line.Length > lineWidth) || ((line.Length + word.Length + 1) > lineWidth)))
                 {
                     lines.Add(line.ToString());
                     line.Length = 0;

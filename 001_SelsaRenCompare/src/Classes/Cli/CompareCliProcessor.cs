@@ -153,8 +153,8 @@ namespace SelsaRen.Compare.Classes.Cli
             {
                 CheckMergeAndSync();
             }
-            // Merge and sync failures are caught and logged inside CheckMergeAndSync, so this path
-            // always returns 0.
+            // Sync failures are caught and logged inside CheckMergeAndSync, so this path returns 0
+            // unless a merge failed.
             return 0;
         }
 
@@ -216,9 +216,10 @@ namespace SelsaRen.Compare.Classes.Cli
                     }
                     catch (Exception ex)
                     {
-                        // A failed merge is only logged. Nothing is printed and the exit code is
-                        // unaffected.
+                        // A failed merge is logged and passed on, so its message is printed and
+                        // the exit code reports the error.
                         Logger.Exception(ex);
+                        throw;
                     }
                 }
             }
@@ -471,10 +472,11 @@ namespace SelsaRen.Compare.Classes.Cli
                 {
                     FileSizeType fileSizeType;
                     // Parsing ignores case. Enum.TryParse also accepts a numeric string, even one
-                    // that matches no named value.
+                    // that matches no named value. Default keeps the unit of the current app setting.
                     if (Enum.TryParse(m_cliSwitches.IgnoreFileSizeType.Value.ToString(), true, out fileSizeType))
                     {
-                        Options.Instance.IgnoreFileBiggerThanSizeType = fileSizeType;
+                        if (fileSizeType != FileSizeType.Default)
+                            Options.Instance.IgnoreFileBiggerThanSizeType = fileSizeType;
                     }
                     else
                     {

@@ -56,6 +56,6 @@ namespace SelsaRen.Compare.Classes.Enums
         /// </summary>
         [CliAlias("dft")]
         [CliDescription("DefaultFileSizeTypeDesc", typeof(CliStrings))]
-        Default = 2
+        Default
     }
 }
