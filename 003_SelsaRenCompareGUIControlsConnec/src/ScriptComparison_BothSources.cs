@@ -226,15 +226,21 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
                     var tmpObjectType = scriptComparison_SingleSource1.ObjectType != String.Empty ?
                         scriptComparison_SingleSource1.ObjectType : Project.LeftDatabaseDatasource.ObjectType;
 
+                    // The left project datasource takes the right object's schema and type in the
+                    // same way, before the right one is overwritten.
+                    Project.LeftDatabaseDatasource.ObjectSchema = scriptComparison_SingleSource2.ObjectSchema != String.Empty ?
+                        scriptComparison_SingleSource2.ObjectSchema : Project.RightDatabaseDatasource.ObjectSchema;
+
+                    Project.LeftDatabaseDatasource.ObjectType = scriptComparison_SingleSource2.ObjectType != String.Empty ?
+                        scriptComparison_SingleSource2.ObjectType : Project.RightDatabaseDatasource.ObjectType;
+
                     scriptComparison_SingleSource1.DatabaseConnection.Initialize(scriptComparison_SingleSource2.DatabaseConnection.Session);
                     scriptComparison_SingleSource2.DatabaseConnection.Initialize(tempConn.Session);
 
                     scriptComparison_SingleSource1.ObjectName = scriptComparison_SingleSource2.ObjectName;
                     scriptComparison_SingleSource2.ObjectName = tmpString;
 
-                    // Only the right project datasource receives the old left schema and type. The
-                    // left side picks up its values from the control after the right session is
-                    // loaded into it.
+                    // The right project datasource receives the old left schema and type.
                     Project.RightDatabaseDatasource.ObjectSchema = tmpObjectSchema;
                     Project.RightDatabaseDatasource.ObjectType = tmpObjectType;
                     return;

@@ -77,6 +77,24 @@ namespace SelsaRen.Compare.Tests.Ui
             Assert.Equal(expectedRight, Describe(m_page.Project.RightScriptComparisonType, m_page.Project.RightDatasource, m_page.Project.RightDatabaseDatasource));
         }
 
+        [Fact]
+        public void SwapKeepsEachObjectsSchemaAndTypeWhenTheDatabaseCannotBeReached()
+        {
+            // The server is missing, so the controls show no schema or type and the page takes the project's.
+            CoreProject project = new CoreProject { LeftScriptComparisonType = ScriptComparisonType.DatabaseObject, RightScriptComparisonType = ScriptComparisonType.DatabaseObject };
+            project.LeftDatabaseDatasource.Clone(new MsSQLConnectionInfo { ServerName = Path.Combine(m_folder, "none"), DatabaseName = "dbL" }, "objL", "View", "s1");
+            project.RightDatabaseDatasource.Clone(new MsSQLConnectionInfo { ServerName = Path.Combine(m_folder, "none"), DatabaseName = "dbR" }, "objR", "Table", "s2");
+            m_page.Project = project;
+            m_page.UpdateUI(project);
+            GalleryControlGallery gallery = ((GalleryControl)m_page.Controls.Find("gcActions", true).Single()).Gallery;
+
+            gallery.PerformItemClick(gallery.Groups[0].Items.Single(item => (string)item.Value == "Swap"));
+
+            Assert.True(m_page.ValidateDatasources(project));
+            Assert.Equal("dbR.Table.s2.objR", Describe(project.LeftScriptComparisonType, project.LeftDatasource, project.LeftDatabaseDatasource));
+            Assert.Equal("dbL.View.s1.objL", Describe(project.RightScriptComparisonType, project.RightDatasource, project.RightDatabaseDatasource));
+        }
+
         [Theory]
         [InlineData("missing", "missing", "LeftAndRightFilesDontExist")]
         [InlineData("missing", "file", "LeftFileDoesnotExistOrHasBeenRemoved")]
