@@ -778,8 +778,8 @@ namespace SelsaRen.Compare.Addin
         /// <param name="obj">Item reference</param>
         private void OefSetAsLeft(Item obj)
         {
-            // The progress overlay is stopped whether or not loading succeeds. An exception from
-            // LoadObject outside its own catches would leave the overlay showing.
+            // The progress overlay is stopped whether or not loading succeeds, also when LoadObject
+            // throws.
             if (!m_compareIntegrator.IsActivationValid())
             {
                 return;
@@ -789,20 +789,26 @@ namespace SelsaRen.Compare.Addin
                 "Loading script"
             };
             OverlayProgressBar.ShowProgress(false);
-            // The out fields are overwritten even on failure, so a failed load clears the stored
-            // left script and description. The Comparer keeps its previous values.
-            bool success = LoadObject(m_leftObject, out m_leftScript, out m_leftScriptDescription,
-                out m_leftScriptObjectClass);
-
-            if (success)
+            try
             {
-                Comparer.LeftScript = m_leftScript;
-                Comparer.LeftScriptDescription = m_leftScriptDescription;
-                Comparer.LeftImage = Utils.GetObjectImage(m_leftScriptObjectClass);
-                Comparer.LeftDatasource = string.Empty;
-                OpenCompareTab();
+                // The out fields are overwritten even on failure, so a failed load clears the stored
+                // left script and description. The Comparer keeps its previous values.
+                bool success = LoadObject(m_leftObject, out m_leftScript, out m_leftScriptDescription,
+                    out m_leftScriptObjectClass);
+
+                if (success)
+                {
+                    Comparer.LeftScript = m_leftScript;
+                    Comparer.LeftScriptDescription = m_leftScriptDescription;
+                    Comparer.LeftImage = Utils.GetObjectImage(m_leftScriptObjectClass);
+                    Comparer.LeftDatasource = string.Empty;
+                    OpenCompareTab();
+                }
             }
-            OverlayProgressBar.StopProgress();
+            finally
+            {
+                OverlayProgressBar.StopProgress();
+            }
         }
 
         /// <summary>
@@ -820,20 +826,26 @@ namespace SelsaRen.Compare.Addin
                 "Loading script"
             };
             OverlayProgressBar.ShowProgress(false);
-            // Mirrors OefSetAsLeft for the right side. The same rule applies: the stored fields
-            // are reset on failure while the Comparer is left as it was.
-            bool success = LoadObject(m_rightObject, out m_rightScript, out m_rightScriptDescription,
-                out m_rightScriptObjectClass);
-
-            if (success)
+            try
             {
-                Comparer.RightScript = m_rightScript;
-                Comparer.RightScriptDescription = m_rightScriptDescription;
-                Comparer.RightImage = Utils.GetObjectImage(m_rightScriptObjectClass);
-                Comparer.RightDatasource = string.Empty;
-                OpenCompareTab();
+                // Mirrors OefSetAsLeft for the right side. The same rule applies: the stored fields
+                // are reset on failure while the Comparer is left as it was.
+                bool success = LoadObject(m_rightObject, out m_rightScript, out m_rightScriptDescription,
+                    out m_rightScriptObjectClass);
+
+                if (success)
+                {
+                    Comparer.RightScript = m_rightScript;
+                    Comparer.RightScriptDescription = m_rightScriptDescription;
+                    Comparer.RightImage = Utils.GetObjectImage(m_rightScriptObjectClass);
+                    Comparer.RightDatasource = string.Empty;
+                    OpenCompareTab();
+                }
             }
-            OverlayProgressBar.StopProgress();
+            finally
+            {
+                OverlayProgressBar.StopProgress();
+            }
         }
 
         private void OnServerConnected(EFCurrentSession efSession)
@@ -1076,6 +1088,7 @@ namespace SelsaRen.Compare.Addin
             // The Comparer fields are set to null here, while a new comparison sets them to empty
             // strings.
             m_addinCompareControl = null;
+            Options.Instance.PropertyChanged -= Options_Changed;
             m_leftScript = m_rightScript = m_rightScriptDescription = m_leftScriptDescription = string.Empty;
             m_leftObject = m_rightObject = null;
             Comparer.RightDatasource = Comparer.LeftDatasource = Comparer.RightScriptDescription =
