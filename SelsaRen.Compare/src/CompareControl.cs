@@ -7,7 +7,6 @@ using SelsaRen.Common.UI.Controls;
 using SelsaRen.Common.UI.Forms;
 using SelsaRen.Compare.Classes;
 using static SelsaRen.Compare.Classes.FolderComparer;
-using SelsaRen.Compare.Controls;
 using SelsaRen.Compare.Forms;
 using SelsaRen.Compare.Properties;
 using DevExpress.XtraBars.Docking;

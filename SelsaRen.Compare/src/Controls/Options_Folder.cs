@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using SelsaRen.Compare.Classes.Enums;
 using SelsaRen.Common.MergeDiff.Utils;
-using SelsaRen.Compare.Controls.Others;
 using SelsaRen.Common.UI.Controls;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;

@@ -3,7 +3,6 @@ using System.Threading;
 using System;
 using SelsaRen.Common.UI;
 using SelsaRen.Common.UI.Controls;
-using SelsaRen.Compare.Properties;
 
 // ReSharper disable once CheckNamespace
 namespace SelsaRen.Compare.Forms

@@ -1,5 +1,4 @@
 using SelsaRen.Compare.Classes;
-using SelsaRen.Compare.Classes.Enums;
 using SelsaRen.Common.MergeDiff.UI;
 using System.Net;
 using System.Text;

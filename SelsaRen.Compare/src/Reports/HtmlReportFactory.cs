@@ -1,7 +1,6 @@
 using SelsaRen.Compare.Classes;
 using SelsaRen.Compare.Classes.Enums;
 using SelsaRen.Common.MergeDiff.UI;
-using System;
 
 namespace SelsaRen.Compare.Reports
 {

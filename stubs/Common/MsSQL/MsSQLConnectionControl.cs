@@ -1,7 +1,6 @@
 // Stand-in for SelsaRen.Common.MsSQL.UI.Controls.MsSQLConnectionControl (the maker's SQL Server
 // connection editor, not available): plain fields for server, database, Windows authentication,
 // login and password.
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 using SelsaRen.Common.MsSQL.Db;

@@ -1,6 +1,4 @@
 using System;
-using SelsaRen.Common.Cli;
-using SelsaRen.Compare.Properties;
 
 namespace SelsaRen.Compare.Classes.Enums
 {

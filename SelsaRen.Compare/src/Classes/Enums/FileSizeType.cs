@@ -1,4 +1,3 @@
-using System;
 using SelsaRen.Common.Cli;
 using SelsaRen.Compare.Properties;
 

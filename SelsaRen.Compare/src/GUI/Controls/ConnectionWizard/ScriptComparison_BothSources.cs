@@ -9,9 +9,7 @@ using SelsaRen.Compare.Properties;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using System;
-using System.Drawing;
 using System.IO;
-using System.Windows.Forms;
 
 namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
 {
