@@ -218,9 +218,9 @@ namespace SelsaRen.Compare.Addin
         /// <summary>
         /// Only Exception objects are logged. Non-exception throw objects are dropped.
         /// </summary>
-        private void Addin_OnUnhandledException(object arg1, UnhandledExceptionEventArgs arg2)
+        private void Addin_OnUnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            Exception ex = arg2.ExceptionObject as Exception;
+            Exception ex = e.ExceptionObject as Exception;
             if (ex == null)
             {
                 return;
@@ -276,18 +276,18 @@ namespace SelsaRen.Compare.Addin
             // of throwing out of the resolve event.
             if (args.Name.Split(',')[0].ToUpper() == "SelsaRen.Common.SCRIPTING")
             {
-                Assembly ass = null;
+                Assembly scriptingAssembly = null;
                 try
                 {
-                    string s = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "SelsaRen.Common.Scripting.dll");
-                    ass = Assembly.LoadFrom(s);
-                    CompareLogger.Instance.Info("RESOLVED ASSEMBLY  with Assembly.Load -" + s);
+                    string scriptingAssemblyPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "SelsaRen.Common.Scripting.dll");
+                    scriptingAssembly = Assembly.LoadFrom(scriptingAssemblyPath);
+                    CompareLogger.Instance.Info("RESOLVED ASSEMBLY  with Assembly.Load -" + scriptingAssemblyPath);
                 }
                 catch (Exception e)
                 {
                     CompareLogger.Instance.Exception(e);
                 }
-                return ass;
+                return scriptingAssembly;
             }
             foreach (AssemblyName assemblyName in m_addinAssemblies)
             {

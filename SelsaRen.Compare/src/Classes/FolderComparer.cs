@@ -178,16 +178,16 @@ namespace SelsaRen.Compare.Classes
 
             List<FileSystemComparizonResult> subfolders = CmpResult.Where(x => x.IsDirectory && x.SourceParentPath == SourcePath).ToList();
 
-            List<FileSystemComparizonResult> subfolderss = new List<FileSystemComparizonResult>();
+            List<FileSystemComparizonResult> orderedResult = new List<FileSystemComparizonResult>();
 
-            GetSortedListByRecursion(subfolders, ref subfolderss);
+            GetSortedListByRecursion(subfolders, ref orderedResult);
 
-            subfolderss.AddRange(DifferentLeft);
-            subfolderss.AddRange(InLeftLeft);
-            subfolderss.AddRange(InRightLeft);
-            subfolderss.AddRange(EqualLeft);
+            orderedResult.AddRange(DifferentLeft);
+            orderedResult.AddRange(InLeftLeft);
+            orderedResult.AddRange(InRightLeft);
+            orderedResult.AddRange(EqualLeft);
 
-            return subfolderss;
+            return orderedResult;
         }
 
         private static bool CompareFileHashes(string fileName1, string fileName2)
@@ -262,20 +262,20 @@ namespace SelsaRen.Compare.Classes
             // on the other side, so it appears on neither side.
             while (sIndex < sFiles.Count() && dIndex < dFiles.Count())
             {
-                int result_1 = String.Compare(Path.GetFileName(sFiles[sIndex]), Path.GetFileName(dFiles[dIndex]), true);
-                if (result_1 <= 0 && !FitsAllIndividualOptions(sFiles[sIndex]))
+                int nameOrder = String.Compare(Path.GetFileName(sFiles[sIndex]), Path.GetFileName(dFiles[dIndex]), true);
+                if (nameOrder <= 0 && !FitsAllIndividualOptions(sFiles[sIndex]))
                 {
                     sIndex++;
-                    if (result_1 == 0) dIndex++;
+                    if (nameOrder == 0) dIndex++;
                     continue;
                 }
-                if (result_1 >= 0 && !FitsAllIndividualOptions(dFiles[dIndex]))
+                if (nameOrder >= 0 && !FitsAllIndividualOptions(dFiles[dIndex]))
                 {
                     dIndex++;
-                    if (result_1 == 0) sIndex++;
+                    if (nameOrder == 0) sIndex++;
                     continue;
                 }
-                if (result_1 == 0)
+                if (nameOrder == 0)
                 {
                     var comparisonResult = CompareFileHashes(sFiles[sIndex], dFiles[dIndex]) ? ComparisonResult.Equal : ComparisonResult.Different;
                     var tempRes = new FileSystemComparizonResult(sFiles[sIndex], dFiles[dIndex], false, parentFolder.SourcePath, parentFolder.DestinationPath, comparisonResult);
@@ -289,7 +289,7 @@ namespace SelsaRen.Compare.Classes
                     sIndex++;
                     dIndex++;
                 }
-                else if (result_1 > 0)
+                else if (nameOrder > 0)
                 {
                     // One-sided entries pass the existing path on both sides. The constructor
                     // reads size and date only for the existing side and takes the other side's
@@ -300,7 +300,7 @@ namespace SelsaRen.Compare.Classes
                     parentFolder.ComparisonResult = ComparisonResult.Different;
                     dIndex++;
                 }
-                else if (result_1 < 0)
+                else if (nameOrder < 0)
                 {
                     var tempRes = new FileSystemComparizonResult(sFiles[sIndex], sFiles[sIndex], false, parentFolder.SourcePath, parentFolder.DestinationPath, ComparisonResult.InLeft);
                     result.Add(tempRes);
@@ -353,8 +353,8 @@ namespace SelsaRen.Compare.Classes
             dIndex = 0;
             while (sIndex < sFolders.Count() && dIndex < dFolders.Count())
             {
-                int result_1 = String.Compare(Path.GetFileName(sFolders[sIndex]), Path.GetFileName(dFolders[dIndex]), true);
-                if (result_1 == 0)
+                int nameOrder = String.Compare(Path.GetFileName(sFolders[sIndex]), Path.GetFileName(dFolders[dIndex]), true);
+                if (nameOrder == 0)
                 {
                     var tempRes = new FileSystemComparizonResult(sFolders[sIndex], dFolders[dIndex], true, parentFolder.SourcePath, parentFolder.DestinationPath, ComparisonResult.Equal);
                     result.Add(tempRes);
@@ -369,7 +369,7 @@ namespace SelsaRen.Compare.Classes
                     sIndex++;
                     dIndex++;
                 }
-                else if (result_1 > 0)
+                else if (nameOrder > 0)
                 {
                     var tempRes = new FileSystemComparizonResult(dFolders[dIndex], dFolders[dIndex], true, parentFolder.SourcePath, parentFolder.DestinationPath, ComparisonResult.InRight);
                     result.Add(tempRes);
@@ -378,7 +378,7 @@ namespace SelsaRen.Compare.Classes
                     parentFolder.ComparisonResult = ComparisonResult.Different;
                     dIndex++;
                 }
-                else if (result_1 < 0)
+                else if (nameOrder < 0)
                 {
                     var tempRes = new FileSystemComparizonResult(sFolders[sIndex], sFolders[sIndex], true, parentFolder.SourcePath, parentFolder.DestinationPath, ComparisonResult.InLeft);
                     parentFolder.Items.Add(tempRes);
@@ -478,7 +478,7 @@ namespace SelsaRen.Compare.Classes
             return size <= 0 || fi.Length <= size;
         }
 
-        private void GetSortedListByRecursion(List<FileSystemComparizonResult> subfolders, ref List<FileSystemComparizonResult> ss)
+        private void GetSortedListByRecursion(List<FileSystemComparizonResult> subfolders, ref List<FileSystemComparizonResult> orderedList)
         {
             // Different sorts first, then ThenBy(x == Equal) puts Equal last and ThenBy(x ==
             // InRight) puts InLeft before InRight, giving Different, InLeft, InRight, Equal. The
@@ -488,7 +488,7 @@ namespace SelsaRen.Compare.Classes
 
             foreach (var item in subfolders)
             {
-                ss.Add(item);
+                orderedList.Add(item);
                 item.Items = item.Items.OrderByDescending(x => x.ComparisonResult == ComparisonResult.Different).ThenBy(x => x.ComparisonResult == ComparisonResult.Equal).ThenBy(x => x.ComparisonResult == ComparisonResult.InRight).ThenBy(x => x.ComparisonResult == ComparisonResult.InLeft).ToList();
 
                 if (item.Items.Any(x => x.IsDirectory))
@@ -496,7 +496,7 @@ namespace SelsaRen.Compare.Classes
                     // Only child folders whose path lies under the recorded parent on either side
                     // recurse here. Each one is placed before its folder's remaining children.
                     var itemsSubFolders = item.Items.Where(x => x.IsDirectory && (Path.GetFullPath(x.SourcePath).StartsWith(Path.GetFullPath(x.SourceParentPath)) || Path.GetFullPath(x.DestinationPath).StartsWith(Path.GetFullPath(x.DestinationParentPath)))).ToList();
-                    GetSortedListByRecursion(itemsSubFolders, ref ss);
+                    GetSortedListByRecursion(itemsSubFolders, ref orderedList);
                 }
 
                 foreach (var child in item.Items)
@@ -504,9 +504,9 @@ namespace SelsaRen.Compare.Classes
                     // Subfolders were already appended by the recursion above, so this check keeps
                     // them from appearing twice. Contains uses reference equality, because the
                     // class overrides only ToString.
-                    if (!ss.Contains(child))
+                    if (!orderedList.Contains(child))
                     {
-                        ss.Add(child);
+                        orderedList.Add(child);
                     }
                 }
             }

@@ -376,13 +376,13 @@ namespace SelsaRen.Compare.Controls
             }
             if (currentNode.PrevNode != null)
             {
-                TreeListNode parentNode = currentNode.PrevNode;
-                while (parentNode.LastNode != null)
+                TreeListNode previousNode = currentNode.PrevNode;
+                while (previousNode.LastNode != null)
                 {
-                    parentNode = parentNode.LastNode;
+                    previousNode = previousNode.LastNode;
                 }
 
-                return parentNode;
+                return previousNode;
             }
             return currentNode.ParentNode;
         }

@@ -41,7 +41,7 @@ namespace SelsaRen.Compare.Controls
 		private EmptySpaceItem emptySpaceItem7;
 		private EmptySpaceItem emptySpaceItem6;
 		private EmptySpaceItem emptySpaceItem2;
-		private EmptySpaceItem W;
+		private EmptySpaceItem emptySpaceItem8;
 
 		public Options_Folder()
 		{
@@ -120,7 +120,7 @@ namespace SelsaRen.Compare.Controls
 			this.emptySpaceItem7 = new EmptySpaceItem();
 			this.emptySpaceItem6 = new EmptySpaceItem();
 			this.emptySpaceItem2 = new EmptySpaceItem();
-			this.W = new EmptySpaceItem();
+			this.emptySpaceItem8 = new EmptySpaceItem();
 			((ISupportInitialize)(this.layoutControl1)).BeginInit();
 			this.layoutControl1.SuspendLayout();
 			((ISupportInitialize)(this.cbSizeType.Properties)).BeginInit();
@@ -146,7 +146,7 @@ namespace SelsaRen.Compare.Controls
 			((ISupportInitialize)(this.emptySpaceItem7)).BeginInit();
 			((ISupportInitialize)(this.emptySpaceItem6)).BeginInit();
 			((ISupportInitialize)(this.emptySpaceItem2)).BeginInit();
-			((ISupportInitialize)(this.W)).BeginInit();
+			((ISupportInitialize)(this.emptySpaceItem8)).BeginInit();
 			this.SuspendLayout();
 			// 
 			// layoutControl1
@@ -277,7 +277,7 @@ namespace SelsaRen.Compare.Controls
 				this.emptySpaceItem7,
 				this.emptySpaceItem6,
 				this.emptySpaceItem2,
-				this.W});
+				this.emptySpaceItem8});
 			this.layoutControlGroup1.Name = "layoutControlGroup1";
 			this.layoutControlGroup1.Size = new System.Drawing.Size(552, 179);
 			this.layoutControlGroup1.TextVisible = false;
@@ -410,13 +410,13 @@ namespace SelsaRen.Compare.Controls
 			this.emptySpaceItem2.Size = new System.Drawing.Size(367, 23);
 			this.emptySpaceItem2.TextSize = new System.Drawing.Size(0, 0);
 			// 
-			// W
+			// emptySpaceItem8
 			// 
-			this.W.AllowHotTrack = false;
-			this.W.Location = new System.Drawing.Point(168, 52);
-			this.W.Name = "W";
-			this.W.Size = new System.Drawing.Size(354, 23);
-			this.W.TextSize = new System.Drawing.Size(0, 0);
+			this.emptySpaceItem8.AllowHotTrack = false;
+			this.emptySpaceItem8.Location = new System.Drawing.Point(168, 52);
+			this.emptySpaceItem8.Name = "emptySpaceItem8";
+			this.emptySpaceItem8.Size = new System.Drawing.Size(354, 23);
+			this.emptySpaceItem8.TextSize = new System.Drawing.Size(0, 0);
 			// 
 			// Options_Folder
 			// 
@@ -450,7 +450,7 @@ namespace SelsaRen.Compare.Controls
 			((ISupportInitialize)(this.emptySpaceItem7)).EndInit();
 			((ISupportInitialize)(this.emptySpaceItem6)).EndInit();
 			((ISupportInitialize)(this.emptySpaceItem2)).EndInit();
-			((ISupportInitialize)(this.W)).EndInit();
+			((ISupportInitialize)(this.emptySpaceItem8)).EndInit();
 			this.ResumeLayout(false);
 		}
 	}

@@ -118,7 +118,7 @@ namespace SelsaRen.Compare.Reports
                 // The top offset follows the header height, so the content area starts just under
                 // whatever header rows are shown.
                 return ".main {\r\n" +
-                    "\ttop: " + m_headerHeight + "px;\r\n" +
+                    "\ttop: " + HeaderHeight + "px;\r\n" +
                     "\tmargin-left:auto;\r\n" +
                     "\tmargin-right: auto;\r\n" +
                     "\tleft: 8px;\r\n" +
@@ -177,7 +177,7 @@ namespace SelsaRen.Compare.Reports
         /// <summary>
         /// Header height based on the visibilities
         /// </summary>
-        private static int m_headerHeight
+        private static int HeaderHeight
         {
             get
             {

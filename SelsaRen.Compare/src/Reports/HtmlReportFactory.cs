@@ -13,16 +13,16 @@ namespace SelsaRen.Compare.Reports
         /// Creates an instance of CompareHtmlReport based on comparison type
         /// </summary>
         /// <param name="comparisonType">Type of the comparison</param>
-        /// <param name="structure">Comparison results</param>
+        /// <param name="mergedSession">Comparison results</param>
         /// <returns>Instance of CompareHtmlReport, null if type is not supported</returns>
-        internal static CompareHtmlReport CreateHtmlReporter(ComparisonType comparisonType, MergedSessionUI structure, FolderComparer folderComparer)
+        internal static CompareHtmlReport CreateHtmlReporter(ComparisonType comparisonType, MergedSessionUI mergedSession, FolderComparer folderComparer)
         {
             switch (comparisonType)
             {
                 // A script comparison uses the merged session, and a folder comparison uses the
                 // folder comparer; the argument not needed for a type is ignored.
                 case ComparisonType.Script:
-                    return new FileCompareHtmlReport(structure);
+                    return new FileCompareHtmlReport(mergedSession);
 
                 case ComparisonType.Folder:
                     return new FolderCompareHtmlReport(folderComparer);

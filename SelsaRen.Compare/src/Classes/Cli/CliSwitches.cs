@@ -158,7 +158,7 @@ namespace SelsaRen.Compare.Classes.Cli
         /// </summary>
         private CliBooleanSwitch m_merge = new CliBooleanSwitch("m", "merge", CliStrings.Merge_SwitchDescription, true);
         private CliStringSwitch m_mergePath = new CliStringSwitch("mp", "merge_path", CliStrings.MergePath_SwitchDescription);
-        private CliCategory m_mergeAndComparisonOptions;
+        private CliCategory m_mergeAndSynchronizeOptions;
         private CliStringSwitch m_objectName1 = new CliStringSwitch("o1", "object1", CliStrings.Object1_SwitchDescription);
         private CliStringSwitch m_objectName2 = new CliStringSwitch("o2", "object2", CliStrings.Object2_SwitchDescription);
         private CliStringSwitch m_objectType1 = new CliStringSwitch("t1", "type1", CliStrings.Type1_SwitchDescription);
@@ -245,8 +245,8 @@ namespace SelsaRen.Compare.Classes.Cli
             m_folderComparisonOptions.AddRange(new CliSwitch[]{m_compareHiddenFiles, m_showDiffOnly, m_ignoreBiggerThan, m_ignoreFileSizeType, m_ignoreExtension});
 
             // Merge and synchronize
-            m_mergeAndComparisonOptions = AddCategory(CliStrings.MergeAndSynchronizeOptions, CliStrings.MergeAndSynchronizeOptions);
-            m_mergeAndComparisonOptions.AddRange(new CliSwitch[]{ m_merge, m_mergePath, m_syncRight, m_syncLeft, m_backupfolder, m_backuppath});
+            m_mergeAndSynchronizeOptions = AddCategory(CliStrings.MergeAndSynchronizeOptions, CliStrings.MergeAndSynchronizeOptions);
+            m_mergeAndSynchronizeOptions.AddRange(new CliSwitch[]{ m_merge, m_mergePath, m_syncRight, m_syncLeft, m_backupfolder, m_backuppath});
             
             // Add the return_error_code_on_equal switch to the additional category
             this.GetCategory("Additional").Add(m_returnErrorCodeOnEqual);
