@@ -492,7 +492,7 @@ namespace SelsaRen.Compare
                 ScrollLine(-lines);
                 _wheelPos = 0;
             }
-            if (_wheelPos <= -120)
+            if (_wheelPos <= -WHEEL_DELTA)
             {
                 ScrollLine(lines);
                 _wheelPos = 0;

@@ -74,7 +74,7 @@ namespace SelsaRen.Compare
 		private bool m_lineComparison = true;
 		private bool m_lockEscalation;
 		private int m_maxItemsInRecentFiles = 7;
-		private string m_mergeFileNameTemplate = "Merge_script_%Date%_%Time%";
+		private string m_mergeFileNameTemplate = MERGE_FILENAME_TEMPLATE;
 		private string m_mergeViewHotKey = "Ctrl+Alt+M";
 		private bool m_mergeViewShortcutChecked = true;
 		private Color m_missingDiffColor;
@@ -88,7 +88,7 @@ namespace SelsaRen.Compare
 		private bool m_prevDiffShortcutChecked = true;
 		private string m_refreshHotKey = "Ctrl+Alt+R";
 		private bool m_refreshShortcutChecked = true;
-		private string m_reportFileNameTemplate = "Comparison_report_%Date%_%Time%";
+		private string m_reportFileNameTemplate = HTML_FILENAME_TEMPLATE;
 		private string m_restoredDir = Classes.Utils.DefaultOutputFolder;
 		private string m_searchHotKey = "Ctrl+Alt+F";
 		private bool m_searchShortcutChecked = true;
@@ -117,8 +117,8 @@ namespace SelsaRen.Compare
 		private Dictionary<string, string> m_exportTemplateMapper;
 
 		/// <summary>
-		/// Keys of ExportTemplateMapper. The template values repeat the initializers of
-		/// m_reportFileNameTemplate and m_mergeFileNameTemplate and must be kept in step with them.
+		/// Keys of ExportTemplateMapper and their templates, which are also the defaults of
+		/// m_reportFileNameTemplate and m_mergeFileNameTemplate.
 		/// </summary>
 		internal const string HTML_REPORT = "HTML report";
 		internal const string MERGE_SCRIPT = "Merge script";

@@ -73,7 +73,7 @@ namespace SelsaRen.Compare.Classes
                 // "Ctrl" is not a Keys name, so it is mapped to Control.
                 if (token == "Ctrl")// Control = Ctrl
                 {
-                    k = ((Keys)Enum.Parse(typeof(Keys), "Control", true));
+                    k = Keys.Control;
                 }
                 else
                 {

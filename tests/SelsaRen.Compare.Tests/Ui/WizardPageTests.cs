@@ -137,7 +137,7 @@ namespace SelsaRen.Compare.Tests.Ui
         /// <summary>Sets a side as a user would: an existing or missing file, or an object (named or not) of its database.</summary>
         private void SetSide(ScriptComparison_SingleSource side, string kind, string suffix)
         {
-            side.ScriptType = kind == "file" || kind == "missing" ? 0 : 1;
+            side.ScriptType = kind == "file" || kind == "missing" ? (int)ScriptComparisonType.ScriptFile : (int)ScriptComparisonType.DatabaseObject;
             side.ScriptPath = kind == "file" ? TestEnvironment.WriteFile(Path.Combine(m_folder, suffix + ".sql"), "select 1") : Path.Combine(m_folder, "none.sql");
             side.DatabaseConnection.Initialize(new MsSQLConnectionInfo { ServerName = Path.Combine(m_folder, "srv"), DatabaseName = "db" + suffix });
             side.ObjectName = kind == "object" ? "obj" + suffix : string.Empty;
@@ -151,7 +151,7 @@ namespace SelsaRen.Compare.Tests.Ui
         private static string DescribeControl(ScriptComparison_SingleSource side)
         {
             MsSQLConnectionInfo session = side.DatabaseConnection.Session;
-            return side.ScriptType == 0 ? Path.GetFileName(side.ScriptPath) : $"{session.DatabaseName}.{side.ObjectType}.{side.ObjectSchema}.{side.ObjectName}";
+            return side.ScriptType == (int)ScriptComparisonType.ScriptFile ? Path.GetFileName(side.ScriptPath) : $"{session.DatabaseName}.{side.ObjectType}.{side.ObjectSchema}.{side.ObjectName}";
         }
 
         #endregion

@@ -6,6 +6,7 @@ using Microsoft.Data.SqlClient;
 using SelsaRen.Common.MsSQL.Db;
 using SelsaRen.Common.MsSQL.UI.Controls;
 using SelsaRen.Common.Scripting;
+using SelsaRen.Compare.Classes.Enums;
 
 namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
 {
@@ -78,11 +79,11 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
         /// <summary>0 for a script file, 1 for a database object (ScriptComparisonType values).</summary>
         public int ScriptType
         {
-            get { return rbDatabase.Checked ? 1 : 0; }
+            get { return rbDatabase.Checked ? (int)ScriptComparisonType.DatabaseObject : (int)ScriptComparisonType.ScriptFile; }
             set
             {
-                rbDatabase.Checked = value == 1;
-                rbFile.Checked = value != 1;
+                rbDatabase.Checked = value == (int)ScriptComparisonType.DatabaseObject;
+                rbFile.Checked = value != (int)ScriptComparisonType.DatabaseObject;
             }
         }
 
