@@ -399,7 +399,7 @@ namespace SelsaRen.Compare.Addin
 
         private string GetIdeVersion()
         {
-            return $"{IDE.ToString()}{Version}";
+            return $"{IDE}{Version}";
         }
 
         /// <summary>

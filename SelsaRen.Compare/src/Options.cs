@@ -923,10 +923,6 @@ namespace SelsaRen.Compare
 					Logger.Exception(ex);
 					return;
 				}
-				finally
-				{
-					if (writer != null) writer.Close();
-				}
 			}
 
 			DiffColorCollection.Instance[DiffLevels.Changed].NavigationScroll = DifferentDiffColor;

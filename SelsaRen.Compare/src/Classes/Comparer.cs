@@ -32,8 +32,7 @@ namespace SelsaRen.Compare.Classes
                 }
                 else if (Directory.Exists(s_leftDatasource))
                 {
-                    var di = new DirectoryInfo(s_leftDatasource);
-                    return di.Name;
+                    return new DirectoryInfo(s_leftDatasource).Name;
                 }
                 return s_leftDatasource;
             }
@@ -58,8 +57,7 @@ namespace SelsaRen.Compare.Classes
                 }
                 else if (Directory.Exists(s_rightDatasource))
                 {
-                    var di = new DirectoryInfo(s_rightDatasource);
-                    return di.Name;
+                    return new DirectoryInfo(s_rightDatasource).Name;
                 }
                 return s_rightDatasource;
             }

@@ -236,7 +236,6 @@ namespace SelsaRen.Compare.Classes
             {
                 return;
             }
-            Options options = Options.Instance;
 
             // Skip folders with no permissions
             try

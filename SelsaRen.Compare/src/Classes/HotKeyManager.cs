@@ -18,9 +18,7 @@ namespace SelsaRen.Compare.Classes
 
             // The shortcut is rebuilt into a Keys value, so "Ctrl+Shift+S" becomes Control | Shift
             // | S and must equal keyData exactly, with no extra modifiers.
-            Keys KeyCodeValue = ShortcutToKeysValue(shortcut);
-
-            return keyData == KeyCodeValue;
+            return keyData == ShortcutToKeysValue(shortcut);
         }
 
         /// <summary>

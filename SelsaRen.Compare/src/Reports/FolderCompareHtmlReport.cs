@@ -82,7 +82,7 @@ namespace SelsaRen.Compare.Reports
                 val.AppendFormat("\t\t<td>{0}</td>", item.ComparisonResult == FolderComparer.ComparisonResult.InRight ? SPACE_CODE : WebUtility.HtmlEncode(item.SourcePath));
                 // Size is left blank for folders, for a missing size and for right-only items, so
                 // an empty cell means "not applicable" rather than zero.
-                val.AppendFormat("\t\t<td>{0}</td>", item.SourceSize == null || item.IsDirectory || item.ComparisonResult == FolderComparer.ComparisonResult.InRight ? SPACE_CODE : item.SourceSize.ToString());
+                val.AppendFormat("\t\t<td>{0}</td>", item.SourceSize == null || item.IsDirectory || item.ComparisonResult == FolderComparer.ComparisonResult.InRight ? SPACE_CODE : item.SourceSize);
                 // The "F" format gives the full date and long time in the current culture, so the
                 // text depends on the machine that writes the report.
                 val.AppendFormat("\t\t<td>{0}</td>", item.IsDirectory || item.ComparisonResult == FolderComparer.ComparisonResult.InRight ? SPACE_CODE : item.SourceModifiedDate.ToString("F"));
@@ -110,7 +110,7 @@ namespace SelsaRen.Compare.Reports
 
                 val.AppendFormat("\t<tr class=\"{0}\">", GetClassStyle(item));
                 val.AppendFormat("\t\t<td>{0}</td>", item.ComparisonResult == FolderComparer.ComparisonResult.InLeft ? SPACE_CODE : WebUtility.HtmlEncode(item.DestinationPath));
-                val.AppendFormat("\t\t<td>{0}</td>", item.DestinationSize == null || item.IsDirectory || item.ComparisonResult == FolderComparer.ComparisonResult.InLeft ? SPACE_CODE : item.DestinationSize.ToString());
+                val.AppendFormat("\t\t<td>{0}</td>", item.DestinationSize == null || item.IsDirectory || item.ComparisonResult == FolderComparer.ComparisonResult.InLeft ? SPACE_CODE : item.DestinationSize);
                 val.AppendFormat("\t\t<td>{0}</td>", item.IsDirectory || item.ComparisonResult == FolderComparer.ComparisonResult.InLeft ? SPACE_CODE : item.DestinationModifiedDate.ToString("F"));                
                 val.AppendLine("\t</tr>");
             }

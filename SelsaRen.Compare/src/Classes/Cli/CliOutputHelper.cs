@@ -41,12 +41,6 @@ namespace SelsaRen.Compare.Classes.Cli
         {            
             Dictionary<string, string> availableReturnCodes = ExtractReturnCodes();
 
-            int maxNumberOfReasons = 0;
-            foreach (string reason in availableReturnCodes.Keys)
-            {
-                maxNumberOfReasons = Math.Max(maxNumberOfReasons, reason.Length);
-            }
-
             int maxVerbositySpace = 3;
             int maxReasonSpace = 33;
             // Codes are numbered from 101 in dictionary enumeration order, one per entry.

@@ -93,8 +93,7 @@ namespace SelsaRen.Compare.Classes.Cli
         protected override void OnWriteReturnCodes()
         {
             base.OnWriteReturnCodes();
-            CliOutputHelper cliOutputHelper = new CliOutputHelper(this);
-            cliOutputHelper.PrintReturnCodes(CliSwitch.ConsoleWidth);
+            new CliOutputHelper(this).PrintReturnCodes(CliSwitch.ConsoleWidth);
         }
 
         /// <summary>
@@ -247,17 +246,6 @@ namespace SelsaRen.Compare.Classes.Cli
                     {
                         WriteLine(string.Format(CliStrings.SyncingFolders, Comparer.RightDatasource, Comparer.LeftDatasource, FolderOptionsText()));
                         var diff = m_compareViewModel.FolderCompareResults.CmpResult;
-                        int countSame = 0, countDifferent = 0, countLeft = 0;
-
-                        foreach (FolderComparer.FileSystemComparizonResult item in diff)
-                        {
-                            if (item.ComparisonResult == FolderComparer.ComparisonResult.InRight)
-                                countSame++;
-                            if (item.ComparisonResult == FolderComparer.ComparisonResult.InLeft)
-                                countLeft++;
-                            else if (item.ComparisonResult == FolderComparer.ComparisonResult.Different)
-                                countDifferent++;
-                        }
 
                         if (diff.Any(f => f.ComparisonResult == FolderComparer.ComparisonResult.Different))
                         {
@@ -286,20 +274,9 @@ namespace SelsaRen.Compare.Classes.Cli
                     {
                         WriteLine(string.Format(CliStrings.SyncingFolders, Comparer.LeftDatasource, Comparer.RightDatasource, FolderOptionsText()));
                         var diff = m_compareViewModel.FolderCompareResults.CmpResult;
-                        int countSame = 0, countDifferent = 0, countLeft = 0;
 
                         if (FilesAreEqual(diff))
                             return;
-
-                        foreach (FolderComparer.FileSystemComparizonResult item in diff)
-                        {
-                            if (item.ComparisonResult == FolderComparer.ComparisonResult.InLeft)
-                                countSame++;
-                            if (item.ComparisonResult == FolderComparer.ComparisonResult.InRight)
-                                countLeft++;
-                            else if (item.ComparisonResult == FolderComparer.ComparisonResult.Different)
-                                countDifferent++;
-                        }
 
                         if (diff.Any(f => f.ComparisonResult == FolderComparer.ComparisonResult.Different))
                         {
@@ -352,8 +329,7 @@ namespace SelsaRen.Compare.Classes.Cli
                         // The report title is the output filename, including any path given on the
                         // command line.
                         cmpReport.Title = filename;
-                        string html = cmpReport.WriteDocument(m_compareViewModel);
-                        sw.WriteLine(html);
+                        sw.WriteLine(cmpReport.WriteDocument(m_compareViewModel));
                         WriteLine(string.Format(CliStrings.HtmlSuccessfullySavedTo, filename));
                     }
                     catch (Exception ex)

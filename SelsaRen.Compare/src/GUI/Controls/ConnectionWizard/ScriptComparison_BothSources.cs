@@ -28,10 +28,9 @@ namespace SelsaRen.Compare.GUI.Controls.ConnectionWizard
 
         public void InitDatasources()
         {
-            // The casts require both project database datasources to be MsSQLConnectionInfo.
             // Project must be assigned before this is called.
-            scriptComparison_SingleSource1.DatabaseConnection.Initialize((MsSQLConnectionInfo)Project.LeftDatabaseDatasource); 
-            scriptComparison_SingleSource2.DatabaseConnection.Initialize((MsSQLConnectionInfo)Project.RightDatabaseDatasource);
+            scriptComparison_SingleSource1.DatabaseConnection.Initialize(Project.LeftDatabaseDatasource); 
+            scriptComparison_SingleSource2.DatabaseConnection.Initialize(Project.RightDatabaseDatasource);
         }
 
         /// <summary>
