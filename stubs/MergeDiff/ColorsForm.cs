@@ -33,8 +33,7 @@ namespace SelsaRen.Common.MergeDiff.UI
             {
                 Controls.Add(new Label { Text = level + " lines", Location = new Point(12, y + 4), AutoSize = true });
                 var swatch = new Button { Name = "btn" + level, Location = new Point(150, y), Size = new Size(130, 24), FlatStyle = FlatStyle.Flat };
-                DiffLevels current = level;
-                swatch.Click += (s, e) => PickColor(current);
+                swatch.Click += (s, e) => PickColor(level);
                 m_swatches[level] = swatch;
                 Controls.Add(swatch);
                 y += 30;

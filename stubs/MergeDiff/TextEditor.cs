@@ -91,12 +91,6 @@ namespace SelsaRen.Common.UI.Controls
             m_scintilla.FirstVisibleLine = first;
         }
 
-        /// <summary>Searches the text for the next occurrence, as the find bar does.</summary>
-        public bool FindNext(string text)
-        {
-            return m_scintilla.FindNext(text);
-        }
-
         /// <summary>The margin label of a line.</summary>
         internal virtual string GetLineLabel(int line)
         {

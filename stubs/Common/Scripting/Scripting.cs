@@ -97,12 +97,6 @@ namespace SelsaRen.Common.Scripting
             get { return m_objects.Keys; }
         }
 
-        /// <summary>Number of loaded objects.</summary>
-        public int Count
-        {
-            get { return m_objects.Count; }
-        }
-
         #endregion
 
         #region Internal methods

@@ -46,12 +46,6 @@ namespace SelsaRen.Common.UI
             set { m_theme = value; }
         }
 
-        /// <summary>The window currently shown, or null.</summary>
-        public static OverlayProgressBar Current
-        {
-            get { return m_current; }
-        }
-
         /// <summary>Shows the "working" window (replacing one already shown); topMost keeps it above other windows.</summary>
         public static void ShowProgress(bool topMost)
         {

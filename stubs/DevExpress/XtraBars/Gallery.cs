@@ -118,9 +118,8 @@ namespace DevExpress.XtraBars.Ribbon
             {
                 foreach (GalleryItem item in group.Items)
                 {
-                    GalleryItem clicked = item;
                     Button button = new Button { AutoEllipsis = true, Tag = item, TextImageRelation = TextImageRelation.ImageAboveText };
-                    button.Click += (s, e) => Gallery.PerformItemClick(clicked);
+                    button.Click += (s, e) => Gallery.PerformItemClick(item);
                     item.Button = button;
                     buttons.Add(button);
                 }
