@@ -3,8 +3,7 @@ using System.Drawing;
 namespace SelsaRen.Compare.Addin
 {
     /// <summary>
-    /// The add-in's menu images. The real art is not available, so each one is a blank 16x16
-    /// placeholder.
+    /// The add-in's menu images, each one a blank 16x16 placeholder.
     /// </summary>
     public static class Images
     {

@@ -93,8 +93,7 @@ namespace SelsaRen.Compare.Classes
         }
 
         /// <summary>
-        /// Blank placeholder for the image of a database object class (the real icons are not
-        /// available).
+        /// Blank placeholder for the image of a database object class.
         /// </summary>
         public static Bitmap GetObjectImage(SqlObjClass objectClass)
         {

@@ -1,7 +1,7 @@
 // Stand-in for DevExpress XtraEditors (commercial, not available): CheckEdit, TextEdit, SpinEdit and
 // ComboBoxEdit as thin subclasses of the WinForms CheckBox, TextBox, NumericUpDown and ComboBox, so
 // data bindings by property name ("Checked", "Text", "Value") work as on the WinForms controls.
-// Two Mono gaps are closed here: a bound value follows its source's PropertyChanged, and a pick in a
+// Two things that Mono's controls do not do are done here: a bound value follows its source's PropertyChanged, and a pick in a
 // DropDownList combo raises TextChanged (so a "Text" binding updated on property change writes back).
 using System;
 using System.ComponentModel;

@@ -16,7 +16,7 @@ using AddinClass = SelsaRen.Compare.Addin.Addin;
 namespace SelsaRen.Compare.Tests.Addins
 {
     /// <summary>
-    /// The add-in in its host (issue 6): menus, the licence refusal, and what lies behind the check
+    /// The add-in in its host: menus, the licence refusal, and what lies behind the check
     /// (the compare tab, Set as left/right, merge view, the close prompt), built directly.
     /// </summary>
     public class AddinHostTests : IDisposable

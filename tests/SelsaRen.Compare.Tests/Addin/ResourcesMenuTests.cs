@@ -9,7 +9,7 @@ using Xunit;
 namespace SelsaRen.Compare.Tests.Addins
 {
     /// <summary>
-    /// The add-in's Resources menu (issue 8): the maker's pages, activation (always refused), and
+    /// The add-in's Resources menu: the maker's pages, activation (always refused), and
     /// About / Send logs / Get updates behind the licence check (CompareIntegrator built directly).
     /// </summary>
     public class ResourcesMenuTests : IDisposable

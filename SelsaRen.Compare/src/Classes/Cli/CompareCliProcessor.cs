@@ -112,7 +112,7 @@ namespace SelsaRen.Compare.Classes.Cli
             SetConnection();
             SetComparisonOptions();
             WriteLine(string.Format(CliStrings.ComparisonStarted, Comparer.LeftDatasource, Comparer.RightDatasource, SourceKind(true), SourceKind(false)));
-            // Wall-clock time around Compare only, e.g. a 1.5 second difference is printed as 1.5.
+            // Wall-clock time around Compare only.
             DateTime startTime = DateTime.Now;
             m_compareViewModel.Compare();
             DateTime endTime = DateTime.Now;
